@@ -7,9 +7,9 @@ public class SoundManager : MonoBehaviour {
  public AudioSource   seSource;
 
  public AudioClip[] bgmtrack=new AudioClip[22];
- public AudioClip[] setrack=new AudioClip[36];
+ public AudioClip[] setrack=new AudioClip[38];
 
- public bool[] bgmloopf=new bool[18] {true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,false};
+ public bool[] bgmloopf=new bool[22] {true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,true ,false ,true ,true ,true ,false};
 
 
  // Use this for initialization
