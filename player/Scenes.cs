@@ -156,21 +156,30 @@ public static class Scenes
 			Button("Button_OK", 0, -0.9f);
 			Add<STest_ButtonCtrl>(Obj("STestCtrl", 0, 0));
 		});
+		// The objects each story demo finds.
+		string[][] story = {
+			new[] { "Plane", "Nida", "Shot" }, new[] { "Mona", "Nida" }, new[] { "Mona", "Nida", "Syakin" },
+			new[] { "Mona", "Giko", "Moraler", "Ci", "Fusa", "Nida", "Plane" }, new[] { "Mona", "Syakin" } };
 		for (int n = 0; n < 5; n++)
+		{
+			string[] cast = story[n];
 			Engine.RegisterScene("storyd_" + n, () =>
 			{
 				Common();
 				Talk();
 				BG("BGParent_Back", -2.0f, -0.6f);
 				BG("BGParent_Main", -2.0f, -1.2f);
-				Obj("Plane", 0.4f, 0.6f, "plane");
-				Obj("Nida", 0.4f, 0.5f, "nida").GetComponent<SpriteRenderer>().enabled = false;
-				Obj("Shot", 1.9f, -0.4f, "shot");
-				string[] walkers = { "Mona", "Giko", "Moraler", "Ci", "Fusa" };
-				for (int i = 0; i < walkers.Length; i++) Obj(walkers[i], -1.9f - i * 0.2f, -0.13f, walkers[i].ToLower());
-				Obj("Syakin", 1.44f, 0.2f, "syakin");
+				for (int i = 0; i < cast.Length; i++)
+				{
+					var go = Obj(cast[i], -1.9f - i * 0.2f, -0.13f, cast[i].ToLower());
+					if (cast[i] == "Plane") go.transform.position = new Vector3(0.4f, 0.6f, 0);
+					if (cast[i] == "Shot") go.transform.position = new Vector3(1.9f, -0.4f, 0);
+					if (cast[i] == "Syakin") go.transform.position = new Vector3(1.44f, 0.2f, 0);
+					if (cast[i] == "Nida" && n == 0) go.GetComponent<SpriteRenderer>().enabled = false;
+				}
 				Add<StoryD_ButtonCtrl>(Obj("StoryDCtrl", 0, 0));
 			});
+		}
 		Engine.RegisterScene("ssel", () =>
 		{
 			Common();

@@ -118,6 +118,13 @@ public class Game_SpHitBG
             y = UnityEngine.Mathf.Floor((t - 0.01f) / 16f) * 16f - py - h / 2f;
             cvy = this.Signal(num, false, true, cvy);
         }
+        else if (vy > 0f && myf && Game_MyCtrl.myj == 2 && this.LadderTop(x - 1f, x + 1f, UnityEngine.Mathf.FloorToInt(ob / 16f)) && b >= (UnityEngine.Mathf.FloorToInt(ob / 16f) + 1) * 16f)
+        {
+            //はしごを登りきって上端に立つ
+            y = (UnityEngine.Mathf.FloorToInt(ob / 16f) + 1) * 16f - py + h / 2f;
+            cvy = 0f;
+            landf = true;
+        }
         if (num == 72 && (cvy == 100f || cvy == -100f))
         {
             cvx = 0f;
@@ -175,7 +182,7 @@ public class Game_SpHitBG
         {
             Game_MyCtrl.mylad |= 4;
         }
-        if (Game_MyCtrl.myj == 2 && (Game_MyCtrl.mylad & 3) == 0)
+        if (Game_MyCtrl.myj == 2 && Game_MyCtrl.mylad == 0)
         {
             //はしごを登りきった・降りきった
             Game_MyCtrl.myj = 1;
