@@ -40,7 +40,7 @@ public class GameTests
 		Assert.Contains("BGM play bgm_17", Host.Run("wait 5"));
 		Assert.Equal(0, Game_StageInit.fldhit[3 * Game_StageInit.fldw + 37]);
 		Place(41 * 16 + 8, 47);
-		Host.Run("axis Arrow_X 1", "wait 10", "axis Arrow_X 0", "wait 40");
+		Host.Run("axis Arrow_X 1", "wait 30", "axis Arrow_X 0", "wait 40");
 		Assert.Equal("ssel", Host.Scene());
 		Assert.Equal(1, Game_WarpJudge.cstage);
 	}
