@@ -105,4 +105,124 @@ public class GameTests
 		Host.Run("axis Arrow_X 1", "wait 80", "axis Arrow_X 0");
 		Assert.Equal(12 * 16 - 7, Game_MyCtrl.myx);
 	}
+
+	static int Alive(int num)
+	{
+		int n = 0;
+		Transform parent = GameObject.Find("EnemyParent").transform;
+		for (int i = 0; i < parent.childCount; i++) if (parent.GetChild(i).GetComponent<Game_EnemyCtrl>().GetNum() == num && !parent.GetChild(i).GetComponent<Game_EnemyCtrl>().GetDie()) n++;
+		return n;
+	}
+
+	[Theory]
+	[InlineData(0, "Attack")]
+	[InlineData(1, "Attack")]
+	[InlineData(2, "Attack")]
+	[InlineData(3, "Attack")]
+	[InlineData(4, "Attack")]
+	[InlineData(3, "Special")]
+	public void EachCharactersAttackKillsTheEnemy(int chr, string button)
+	{
+		Start(0, 0, chr);
+		Game_WarpJudge.atkup = 0;
+		Host.Run("wait 60");
+		Assert.Equal(1, Alive(0));
+		Place(chr == 3 ? 270 : 240, 47);
+		Game_MyCtrl.myh = -1;
+		Game_MyCtrl.mypow = 10;
+		Game_MyCtrl.mymutd = 200;
+		Host.Run("hold " + button, "wait 2", "release " + button, "wait 60");
+		Assert.Equal(0, Alive(0));
+		Assert.True(Game_StageInit.fldenf[0] == false);
+	}
+
+	[Fact]
+	public void PauseStopsThePlayAndItemBoxDrinksRestoreLife()
+	{
+		Start(0, 0);
+		Host.Run("hold Pause", "wait 1", "release Pause", "axis Arrow_X 1", "wait 20");
+		Assert.True(Game_WarpJudge.pausef);
+		Assert.Equal(40f, Game_MyCtrl.myx);
+		Host.Run("hold Pause", "wait 1", "release Pause", "axis Arrow_X 0", "wait 20");
+		Game_WarpJudge.pdrink = 1;
+		Game_WarpJudge.cchange = true;
+		Game_MyCtrl.mylife = 3;
+		Host.Run("hold ItemBox", "wait 1", "release ItemBox", "wait 1");
+		Assert.True(Game_WarpJudge.iboxf);
+		Assert.Contains("LIFE ||||||.. ", Host.Run("click Button_FileA", "show"));
+		Assert.Equal(6, Game_MyCtrl.mylife);
+		Assert.Equal(0, Game_WarpJudge.pdrink);
+		Assert.Contains("sprite My chr_27", Host.Run("click Button_FileD", "show"));
+		Host.Run("hold ItemBox", "wait 1", "release ItemBox", "wait 1");
+		Assert.Null(GameObject.Find("Button_FileA"));
+	}
+
+	[Fact]
+	public void ExitPartsLeaveAClearedStage()
+	{
+		Game_WarpJudge.cstage = 2;
+		Game_WarpJudge.exitp = true;
+		Start(1, 0);
+		Host.Run("hold ItemBox", "wait 1", "release ItemBox", "click Button_FileC", "wait 40");
+		Assert.Equal("ssel", Host.Scene());
+	}
+
+	[Fact]
+	public void SecretRoomSwitchIsShownOnStageSelect()
+	{
+		Game_WarpJudge.cstage = 1;
+		Game_WarpJudge.sclbtnf[0] = false;
+		Start(0, 0);
+		Host.Run("wait 60");
+		Place(240, 47);
+		Game_MyCtrl.myh = -1;
+		Host.Run("hold Attack", "wait 2", "release Attack", "wait 30");
+		Assert.Equal(1, Alive(95));
+		Host.Run("wait 120");
+		Place(215, 47);
+		Host.Run("wait 40");
+		Assert.Equal(-3, Game_WarpJudge.area);
+		Assert.Equal(1, Alive(44));
+		Host.Run("wait 40");
+		Place(12 * 16 + 8, 47);
+		Host.Run("wait 5");
+		Assert.True(Game_WarpJudge.sclbtnsf);
+		Place(23 * 16 + 8, 47);
+		Host.Run("wait 40");
+		Assert.Equal(1, Game_WarpJudge.area);
+		Game_WarpJudge.area = -2;
+		Game_WarpJudge.gamef = 2;
+		Host.Run("wait 2");
+		Assert.Equal("ssel", Host.Scene());
+		Assert.True(Game_WarpJudge.sclbtnf[0]);
+		Assert.Contains("Chip_415", string.Join(",", ChipNames()));
+	}
+
+	static System.Collections.Generic.List<string> ChipNames()
+	{
+		var names = new System.Collections.Generic.List<string>();
+		Transform bg = GameObject.Find("BGParent_StageSel").transform;
+		for (int i = 0; i < bg.childCount; i++) names.Add(bg.GetChild(i).GetComponent<SpriteRenderer>().sprite.name);
+		return names;
+	}
+
+	[Fact]
+	public void FinalStageGoesThroughStoryBeforeTheBossAndToTheEndingAfter()
+	{
+		Game_WarpJudge.estagef = 0;
+		Start(12, 0);
+		Place(62 * 16 + 8, 47);
+		Host.Run("wait 40");
+		Assert.Equal("storyd_2", Host.Scene());
+		Assert.Equal(1, Game_WarpJudge.area);
+		Host.Load("game");
+		Host.Run("wait 40");
+		Assert.Equal(57 - 45, Game_WarpJudge.stage);
+		Game_WarpJudge.bossf = true;
+		Game_WarpJudge.gamef = 2;
+		Host.Run("wait 2");
+		Assert.Equal("storyd_3", Host.Scene());
+		Assert.Equal(1, Game_WarpJudge.estagef);
+		Assert.Equal(13, Game_WarpJudge.cstage);
+	}
 }
