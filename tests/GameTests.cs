@@ -226,3 +226,57 @@ public class GameTests
 		Assert.Equal(13, Game_WarpJudge.cstage);
 	}
 }
+
+public class StageTests
+{
+	[Theory]
+	[InlineData(0)] [InlineData(1)] [InlineData(2)] [InlineData(3)] [InlineData(4)] [InlineData(5)] [InlineData(6)]
+	[InlineData(7)] [InlineData(8)] [InlineData(9)] [InlineData(10)] [InlineData(11)] [InlineData(12)] [InlineData(13)]
+	public void EveryStageAndBossRuns(int stage)
+	{
+		for (int area = 0; area < 2; area++)
+		{
+			Game_WarpJudge.stage = stage;
+			Game_WarpJudge.area = area;
+			Game_WarpJudge.zanki = 5;
+			Host.Load("game");
+			Host.Run("wait 40", "axis Arrow_X 1", "wait 400", "axis Arrow_X 0");
+			if (area == 1) Assert.True(Game_WarpJudge.bossf);
+		}
+	}
+
+	[Fact]
+	public void ShotsGetTheWallSignalTheirCodeReads()
+	{
+		Game_WarpJudge.stage = 0;
+		Game_WarpJudge.area = 0;
+		Host.Load("game");
+		Host.Run("wait 1");
+		Vector4 grenade = new Game_SpHitBG().SpHitBG(72, 180, 60, 0, 0, 14, 14, 8, 0, 8, 0);
+		Assert.Equal(new Vector4(185, 60, 100, 0), grenade);
+		Assert.Equal(-100f, new Game_SpHitBG().SpHitBG(72, 100, 40, 0, 0, 14, 14, 0, -4, 0, -4).w);
+		Assert.Equal(200f, new Game_SpHitBG().SpHitBG(78, 100, 36, 0, 0, 6, 6, 0, -4, 3, -4).z);
+		Assert.Equal(100f, new Game_SpHitBG().SpHitBG(73, 186, 60, 0, 0, 6, 6, 4, 0, 4, 0).z);
+		Vector4 walker = new Game_SpHitBG().SpHitBG(0, 100, 40, 0, -2, 14, 18, 0, -4, 0, -4);
+		Assert.Equal(new Vector4(100, 43, 0, 0), walker);
+	}
+
+	[Fact]
+	public void PlayerRidesTheLiftOverThePit()
+	{
+		Game_WarpJudge.stage = 0;
+		Game_WarpJudge.area = 0;
+		Host.Load("game");
+		Host.Run("wait 40");
+		Transform parent = GameObject.Find("EnemyParent").transform;
+		Game_EnemyCtrl lift = null;
+		for (int i = 0; i < parent.childCount; i++) if (parent.GetChild(i).GetComponent<Game_EnemyCtrl>().GetNum() == 28) lift = parent.GetChild(i).GetComponent<Game_EnemyCtrl>();
+		Game_MyCtrl.myx = lift.GetPos().x;
+		Game_MyCtrl.myy = lift.GetPos().y + 30;
+		Host.Run("wait 30");
+		Assert.Equal(lift.gameObject, Game_MyCtrl.mylift);
+		Host.Run("wait 60");
+		Assert.Equal(lift.GetPos().y + 18, Game_MyCtrl.myy);
+		Assert.False(Game_WarpJudge.missf);
+	}
+}
