@@ -51,6 +51,14 @@ public class MenuTests
 		Assert.Contains("text TalkName: モナー", Host.Run("click 0 0", "wait 30", "show"));
 		for (int i = 0; i < 6; i++) Host.Run("click 0 0", "wait 60");
 		Assert.Equal("ssel", Host.Scene());
+		string[] next = { "storyd_1", "", "game", "staffr", "game" };
+		foreach (int n in new[] { 0, 2, 3, 4 })
+		{
+			Host.Load("storyd_" + n);
+			for (int i = 0; i < 8 && Host.Scene() == "storyd_" + n; i++) Host.Run("wait 120", "click 0 0");
+			Host.Run("wait 60");
+			Assert.Equal(next[n], Host.Scene());
+		}
 	}
 
 	[Fact]
