@@ -120,6 +120,9 @@ public class GameTests
 	[InlineData(2, "Attack")]
 	[InlineData(3, "Attack")]
 	[InlineData(4, "Attack")]
+	[InlineData(0, "Special")]
+	[InlineData(1, "Special")]
+	[InlineData(2, "Special")]
 	[InlineData(3, "Special")]
 	public void EachCharactersAttackKillsTheEnemy(int chr, string button)
 	{
@@ -127,7 +130,7 @@ public class GameTests
 		Game_WarpJudge.atkup = 0;
 		Host.Run("wait 60");
 		Assert.Equal(1, Alive(0));
-		Place(chr == 3 ? 270 : 240, 47);
+		Place(chr == 3 || (button == "Special" && chr < 2) ? 270 : 240, 47);
 		Game_MyCtrl.myh = -1;
 		Game_MyCtrl.mypow = 10;
 		Game_MyCtrl.mymutd = 200;
