@@ -251,17 +251,19 @@ public class StageTests
 	[Fact]
 	public void ShotsGetTheWallSignalTheirCodeReads()
 	{
-		Game_WarpJudge.stage = 0;
-		Game_WarpJudge.area = 0;
+		Game_WarpJudge.stage = 7;
+		Game_WarpJudge.area = 1;
 		Host.Load("game");
 		Host.Run("wait 1");
-		Vector4 grenade = new Game_SpHitBG().SpHitBG(72, 180, 60, 0, 0, 14, 14, 8, 0, 8, 0);
-		Assert.Equal(new Vector4(185, 60, 100, 0), grenade);
+		Vector4 grenade = new Game_SpHitBG().SpHitBG(72, 580, 60, 0, 0, 14, 14, 8, 0, 8, 0);
+		Assert.Equal(new Vector4(585, 60, 100, 0), grenade);
 		Assert.Equal(-100f, new Game_SpHitBG().SpHitBG(72, 100, 40, 0, 0, 14, 14, 0, -4, 0, -4).w);
 		Assert.Equal(200f, new Game_SpHitBG().SpHitBG(78, 100, 36, 0, 0, 6, 6, 0, -4, 3, -4).z);
-		Assert.Equal(100f, new Game_SpHitBG().SpHitBG(73, 186, 60, 0, 0, 6, 6, 4, 0, 4, 0).z);
+		Assert.Equal(100f, new Game_SpHitBG().SpHitBG(73, 586, 60, 0, 0, 6, 6, 4, 0, 4, 0).z);
 		Vector4 walker = new Game_SpHitBG().SpHitBG(0, 100, 40, 0, -2, 14, 18, 0, -4, 0, -4);
 		Assert.Equal(new Vector4(100, 43, 0, 0), walker);
+		Vector4 jumper = new Game_SpHitBG().SpHitBG(52, 300, 210, 0, 0, 14, 14, 0, 8, 0, 0.25f);
+		Assert.Equal(new Vector4(300, 217, 0, -0.125f), jumper);
 	}
 
 	[Fact]

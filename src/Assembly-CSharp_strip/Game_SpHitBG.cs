@@ -141,7 +141,7 @@ public class Game_SpHitBG
         return new UnityEngine.Vector4(x, y, cvx, cvy);
     }
 
-    //当たった時に返す速度：72は四方の壁で±100、73,74,81,90は100、78は横100・縦200、他は0
+    //当たった時に返す速度：72は四方の壁で±100、73,74,81,90は100、78は横100・縦200、他は0(天井は-0.125で落下に移る)
     private float Signal(int num, bool sidef, bool plusf, float cv)
     {
         if (num == 72)
@@ -155,6 +155,10 @@ public class Game_SpHitBG
         if (num == 78)
         {
             return sidef ? 100f : 200f;
+        }
+        if (!sidef && plusf)
+        {
+            return -0.125f;
         }
         return 0f;
     }
