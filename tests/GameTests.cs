@@ -140,6 +140,22 @@ public class GameTests
 	}
 
 	[Fact]
+	public void CoinsDrinksAndOneUpArePickedUp()
+	{
+		Start(0, 0);
+		Game_WarpJudge.coin = 0;
+		Game_WarpJudge.pdrink = 0;
+		Place(7 * 16 + 8, 3 * 16 + 8);
+		Host.Run("wait 3");
+		Assert.Equal(10, Game_WarpJudge.coin);
+		Place(9 * 16 + 8, 47);
+		Host.Run("wait 3");
+		Assert.Equal(1, Game_WarpJudge.pdrink);
+		Place(14 * 16 + 8, 4 * 16 + 8);
+		Assert.Contains("CharParent_Zanki: x06", Host.Run("wait 3", "show"));
+	}
+
+	[Fact]
 	public void PauseStopsThePlayAndItemBoxDrinksRestoreLife()
 	{
 		Start(0, 0);
