@@ -248,7 +248,6 @@ namespace UnityEngine
 				}
 			return keys;
 		}
-		public static void Reload() { keys = null; }
 		public static void SetInt(string key, int value) { Keys()[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return Keys().TryGetValue(key, out int v) ? v : defaultValue; }
 		public static bool HasKey(string key) { return Keys().ContainsKey(key); }
