@@ -69,8 +69,10 @@ public class GameTests
 		Start(0, 0);
 		Game_WarpJudge.fallg = 1;
 		Place(21 * 16 + 8, 47);
+		Host.Run("axis Arrow_X 1");
 		float low = 999;
 		for (int i = 0; i < 40; i++) { Host.Run("wait 1"); low = Mathf.Min(low, Game_MyCtrl.myy); }
+		Host.Run("axis Arrow_X 0");
 		Assert.False(Game_WarpJudge.missf);
 		Assert.Equal(0, Game_WarpJudge.fallg);
 		Assert.True(Game_MyCtrl.myy > low + 40);

@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class Game_SpHitBG
 {
-    //タイルの当たり判定(フィールド外は左右が壁、上下は空)
+    //タイルの当たり判定(フィールド外は左右が壁、上は空、下は最下段が続く)
     private int HitAt(int tx, int ty)
     {
         if (tx < 0 || Game_StageInit.fldw <= tx)
         {
             return 1;
         }
-        if (ty < 0 || Game_StageInit.fldh <= ty)
+        if (Game_StageInit.fldh <= ty)
         {
             return 0;
         }
-        return Game_StageInit.fldhit[ty * Game_StageInit.fldw + tx];
+        return Game_StageInit.fldhit[UnityEngine.Mathf.Max(ty, 0) * Game_StageInit.fldw + tx];
     }
 
     //箱(左右下上)に壁がかかっているか
