@@ -3,7 +3,7 @@ using Xunit;
 
 public class GameTests
 {
-	static void Start(int stage, int area, int chr = 0)
+	internal static void Start(int stage, int area, int chr = 0)
 	{
 		Game_WarpJudge.stage = stage;
 		Game_WarpJudge.area = area;
@@ -269,10 +269,7 @@ public class StageTests
 	[Fact]
 	public void ShotsGetTheWallSignalTheirCodeReads()
 	{
-		Game_WarpJudge.stage = 7;
-		Game_WarpJudge.area = 1;
-		Host.Load("game");
-		Host.Run("wait 1");
+		GameTests.Start(7, 1);
 		Vector4 grenade = new Game_SpHitBG().SpHitBG(72, 580, 60, 0, 0, 14, 14, 8, 0, 8, 0);
 		Assert.Equal(new Vector4(585, 60, 100, 0), grenade);
 		Assert.Equal(-100f, new Game_SpHitBG().SpHitBG(72, 100, 40, 0, 0, 14, 14, 0, -4, 0, -4).w);
@@ -287,10 +284,7 @@ public class StageTests
 	[Fact]
 	public void PlayerRidesTheLiftOverThePit()
 	{
-		Game_WarpJudge.stage = 0;
-		Game_WarpJudge.area = 0;
-		Host.Load("game");
-		Host.Run("wait 40");
+		GameTests.Start(0, 0);
 		Transform parent = GameObject.Find("EnemyParent").transform;
 		Game_EnemyCtrl lift = null;
 		for (int i = 0; i < parent.childCount; i++) if (parent.GetChild(i).GetComponent<Game_EnemyCtrl>().GetNum() == 28) lift = parent.GetChild(i).GetComponent<Game_EnemyCtrl>();
