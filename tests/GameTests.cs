@@ -142,6 +142,34 @@ public class GameTests
 	}
 
 	[Fact]
+	public void CourseEnemiesStruckDownFillPowBeforeTheBurner()
+	{
+		Game_WarpJudge.atkup = 5;
+		Start(0, 0);
+		Place(25 * 16 + 8, 47);
+		Transform parent = GameObject.Find("EnemyParent").transform;
+		Host.Run("axis Arrow_Y -1");
+		for (int i = 0; i < 400 && Game_MyCtrl.mypow < 10; i++)
+		{
+			float near = 999;
+			for (int e = 0; e < parent.childCount; e++)
+			{
+				Game_EnemyCtrl ec = parent.GetChild(e).GetComponent<Game_EnemyCtrl>();
+				if (ec.GetNum() < 2 && !ec.GetDie() && ec.GetPos().x > Game_MyCtrl.myx) near = Mathf.Min(near, ec.GetPos().x - Game_MyCtrl.myx);
+			}
+			Game_MyCtrl.myh = 1;
+			if (near < 160) Host.Run("hold Attack", "wait 1", "release Attack", "wait 15");
+			else Place(Game_MyCtrl.myx + 8, 47);
+			Host.Run("wait 1");
+		}
+		Host.Run("axis Arrow_Y 0", "wait 20");
+		Assert.Equal(10f, Game_MyCtrl.mypow);
+		Assert.True(Game_MyCtrl.myx < 64 * 16);
+		Assert.Contains("SE se_", Host.Run("hold Special", "wait 2", "release Special"));
+		Assert.Equal(0f, Game_MyCtrl.mypow);
+	}
+
+	[Fact]
 	public void CoinsDrinksAndOneUpArePickedUp()
 	{
 		Start(0, 0);
@@ -232,7 +260,7 @@ public class GameTests
 	{
 		Game_WarpJudge.estagef = 0;
 		Start(12, 0);
-		Place(62 * 16 + 8, 47);
+		Place(82 * 16 + 8, 47);
 		Host.Run("wait 40");
 		Assert.Equal("storyd_2", Host.Scene());
 		Assert.Equal(1, Game_WarpJudge.area);
