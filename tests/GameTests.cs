@@ -146,7 +146,7 @@ public class GameTests
 	{
 		Game_WarpJudge.atkup = 5;
 		Start(0, 0);
-		Place(25 * 16 + 8, 47);
+		Place(28 * 16 + 8, 47);
 		Transform parent = GameObject.Find("EnemyParent").transform;
 		Host.Run("axis Arrow_Y -1");
 		for (int i = 0; i < 400 && Game_MyCtrl.mypow < 10; i++)
