@@ -260,7 +260,7 @@ public class GameTests
 	{
 		Game_WarpJudge.estagef = 0;
 		Start(12, 0);
-		Place(82 * 16 + 8, 47);
+		Place(85 * 16 + 8, 47);
 		Host.Run("wait 40");
 		Assert.Equal("storyd_2", Host.Scene());
 		Assert.Equal(1, Game_WarpJudge.area);
