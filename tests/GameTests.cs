@@ -165,8 +165,9 @@ public class GameTests
 		Host.Run("axis Arrow_Y 0", "wait 20");
 		Assert.Equal(10f, Game_MyCtrl.mypow);
 		Assert.True(Game_MyCtrl.myx < 64 * 16);
-		Assert.Contains("SE se_", Host.Run("hold Special", "wait 2", "release Special"));
+		Host.Run("hold Special", "wait 2", "release Special");
 		Assert.Equal(0f, Game_MyCtrl.mypow);
+		Assert.Contains("SE se_08", Host.Run("wait 30"));
 	}
 
 	[Fact]
