@@ -171,6 +171,22 @@ public class GameTests
 	}
 
 	[Fact]
+	public void MinusRisesToTheCeilingAndShootsFromIt()
+	{
+		Start(7, 0);
+		Transform parent = GameObject.Find("EnemyParent").transform;
+		Game_EnemyCtrl minus = null;
+		for (int i = 0; i < parent.childCount; i++) if (parent.GetChild(i).GetComponent<Game_EnemyCtrl>().GetNum() == 15) minus = parent.GetChild(i).GetComponent<Game_EnemyCtrl>();
+		for (int i = 0; i < 300 && minus.GetAct(1) != 2; i++)
+		{
+			Game_MyCtrl.mylife = 8;
+			Host.Run("wait 5");
+		}
+		Assert.Equal(2f, minus.GetAct(1));
+		Assert.Equal(13 * 16, minus.GetPos().y + minus.GetCol(1) + minus.GetCol(3) / 2f);
+	}
+
+	[Fact]
 	public void CoinsDrinksAndOneUpArePickedUp()
 	{
 		Start(0, 0);
@@ -308,6 +324,19 @@ public class StageTests
 		Assert.Equal(new Vector4(100, 43, 0, 0), walker);
 		Vector4 jumper = new Game_SpHitBG().SpHitBG(52, 300, 210, 0, 0, 14, 14, 0, 8, 0, 0.25f);
 		Assert.Equal(new Vector4(300, 217, 0, -0.125f), jumper);
+		Assert.Equal(0f, new Game_SpHitBG().SpHitBG(18, 300, 210, 0, 0, 14, 14, 0, 8, 0, 1.5f).w);
+	}
+
+	[Fact]
+	public void MissileAimedAtTheFloorIsGoneOnceItMeetsIt()
+	{
+		GameTests.Start(0, 1);
+		Game_MyCtrl.myx = 150;
+		GameObject missile = GameObject.Find("EnemyParent").GetComponent<Game_EnemyBorn>().EnemyBorn(-1, 73, 200, 140);
+		Host.Run("wait 1");
+		Game_MyCtrl.myx = 400;
+		Host.Run("wait 40");
+		Assert.True(missile == null);
 	}
 
 	[Fact]

@@ -129,6 +129,10 @@ public class Game_SpHitBG
         {
             cvx = 0f;
         }
+        if ((num == 73 || num == 74 || num == 81 || num == 90) && cvy == 100f)
+        {
+            cvx = 100f;
+        }
         if (num == 78 && cvy == 200f)
         {
             cvx = 200f;
@@ -141,7 +145,7 @@ public class Game_SpHitBG
         return new UnityEngine.Vector4(x, y, cvx, cvy);
     }
 
-    //当たった時に返す速度：72は四方の壁で±100、73,74,81,90は100、78は横100・縦200、他は0(天井は-0.125で落下に移る)
+    //当たった時に返す速度：72は四方の壁で±100、73,74,81,90は四方で100(床・天井でもcvxを100にして消える)、78は横100・縦200、他は0(天井は-0.125で落下に移る、15と18は天井で0)
     private float Signal(int num, bool sidef, bool plusf, float cv)
     {
         if (num == 72)
@@ -150,7 +154,7 @@ public class Game_SpHitBG
         }
         if (num == 73 || num == 74 || num == 81 || num == 90)
         {
-            return sidef ? 100f : cv;
+            return 100f;
         }
         if (num == 78)
         {
@@ -158,7 +162,7 @@ public class Game_SpHitBG
         }
         if (!sidef && plusf)
         {
-            return -0.125f;
+            return num == 15 || num == 18 ? 0f : -0.125f;
         }
         return 0f;
     }
