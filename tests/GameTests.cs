@@ -29,6 +29,16 @@ public class GameTests
 		Game_WarpJudge.atkup = 5;
 		Start(0, 1);
 		Assert.Equal(1, Game_WarpJudge.gamef);
+		Place(30 * 16, 47);
+		Host.Run("axis Arrow_X 1");
+		for (int i = 0; i < 10; i++)
+		{
+			Game_MyCtrl.mylife = 8;
+			Host.Run("hold Jump", "wait 20", "release Jump", "wait 10");
+			Assert.True(Game_MyCtrl.myx < 37 * 16);
+		}
+		Host.Run("axis Arrow_X 0");
+		Assert.Equal("game", Host.Scene());
 		for (int i = 0; i < 400 && (Game_WarpJudge.bossob == null || Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>().GetLife() > 0); i++)
 		{
 			Game_MyCtrl.mylife = 8;
