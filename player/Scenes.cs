@@ -175,7 +175,7 @@ public static class Scenes
 					if (cast[i] == "Plane") go.transform.position = new Vector3(0.4f, 0.6f, 0);
 					if (cast[i] == "Shot") go.transform.position = new Vector3(1.9f, -0.4f, 0);
 					if (cast[i] == "Syakin") go.transform.position = new Vector3(1.44f, 0.2f, 0);
-					if (cast[i] == "Nida" && n == 0) go.GetComponent<SpriteRenderer>().enabled = false;
+					if (cast[i] == "Nida" && cast == story[0]) go.GetComponent<SpriteRenderer>().enabled = false;
 				}
 				Add<StoryD_ButtonCtrl>(Obj("StoryDCtrl", 0, 0));
 			});

@@ -44,6 +44,12 @@ public class MenuTests
 	[Fact]
 	public void StoryLineMovesOnOnlyWhenFullyShown()
 	{
+		Host.Load("storyd_0");
+		Assert.DoesNotContain("sprite Nida", Host.Run("wait 2", "show"));
+		CharaTalk talk = GameObject.Find("TalkBack").GetComponent<CharaTalk>();
+		talk.StartCT("", "", true);
+		Host.Run("wait 1");
+		Assert.False(talk.talkf);
 		Host.Load("storyd_1");
 		Host.Run("wait 70");
 		Assert.True(GameObject.Find("TalkBack").GetComponent<CharaTalk>().talkf);

@@ -66,6 +66,7 @@ namespace UnityEngine
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		// Unity's Sign gives 1 for 0.
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+		public static float Clamp(float f, float min, float max) { return f < min ? min : f > max ? max : f; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Min(float a, float b) { return a < b ? a : b; }

@@ -31,7 +31,7 @@ public class CharaTalk : MonoBehaviour {
 	void Update () {
 		if(talkf){
 			talkc++;
-			talkText.text = talks.Substring(0, talkc);
+			talkText.text = talks.Substring(0, Mathf.Min(talkc, talks.Length));
 			if(talkc >= talks.Length){
 				talkf = false;
 			}

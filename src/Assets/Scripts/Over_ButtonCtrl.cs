@@ -196,6 +196,13 @@ public class Over_ButtonCtrl : MonoBehaviour {
 							0
 						);
 					}
+					//スイッチ
+					for(int i = 0; i < 13; i++){
+						PlayerPrefs.SetInt(
+							"File_" + ((char)(Game_WarpJudge.savedn + 65)).ToString() + "_SclBtnF_" + i.ToString("D2"),
+							Game_WarpJudge.sclbtnf[i] ? 1 : 0
+						);
+					}
 					PlayerPrefs.Save();
 					Application.LoadLevel("title");
 					break;

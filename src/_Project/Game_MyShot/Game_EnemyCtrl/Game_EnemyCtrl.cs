@@ -105,10 +105,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 												} else {
 														temp=UnityEngine.Random.Range(-5,56);
 												}
-												ena[1]=Mathf.Max(Mathf.RoundToInt((float)(temp/5))+1,1);
+												ena[1]=Mathf.Max(Mathf.RoundToInt((float)temp/5)+1,1);
 												if(ena[1]==1) {
 														ena[2]=49; //突進4秒
-														encvx=Mathf.Min((UnityEngine.Random.Range(5,86)*8-enx)/48,6.0f);
+														encvx=Mathf.Clamp((UnityEngine.Random.Range(5,86)*8-enx)/48,-6.0f,6.0f);
 														encvy=0.0f;
 												} else if(ena[1]==2) {
 														ena[2]=(UnityEngine.Random.Range(0,8)+3)*15;
@@ -164,7 +164,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 										} else if(ena[2]==0.0f) {
 												ena[1]=1;
 												ena[2]=49; //突進4秒
-												encvx=Mathf.Min((UnityEngine.Random.Range(5,86)*8-enx)/48,6.0f);
+												encvx=Mathf.Clamp((UnityEngine.Random.Range(5,86)*8-enx)/48,-6.0f,6.0f);
 												encvy=0.0f;
 										}
 										break;
@@ -181,7 +181,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 										} else if(ena[2]==0.0f) {
 												ena[1]=1;
 												ena[2]=49; //突進4秒
-												encvx=Mathf.Min((UnityEngine.Random.Range(5,86)*8-enx)/48,6.0f);
+												encvx=Mathf.Clamp((UnityEngine.Random.Range(5,86)*8-enx)/48,-6.0f,6.0f);
 												encvy=0.0f;
 										}
 										break;
@@ -232,7 +232,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 																ena[1]=1;
 																ena[2]=49; //突進4秒
 																eny=208;
-																encvx=Mathf.Min((UnityEngine.Random.Range(5,86)*8-enx)/48,6.0f);
+																encvx=Mathf.Clamp((UnityEngine.Random.Range(5,86)*8-enx)/48,-6.0f,6.0f);
 																encvy=0.0f;
 														}
 												}
@@ -267,7 +267,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 												} else {
 														ena[1]=1;
 														ena[2]=49; //突進4秒
-														encvx=Mathf.Min((UnityEngine.Random.Range(5,86)*8-enx)/48,6.0f);
+														encvx=Mathf.Clamp((UnityEngine.Random.Range(5,86)*8-enx)/48,-6.0f,6.0f);
 														encvy=0.0f;
 												}
 										}
@@ -322,7 +322,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 														ena[1]=1;
 														ena[2]=49; //突進4秒
 														eny=208;
-														encvx=Mathf.Min((UnityEngine.Random.Range(5,86)*8-enx)/48,6.0f);
+														encvx=Mathf.Clamp((UnityEngine.Random.Range(5,86)*8-enx)/48,-6.0f,6.0f);
 														encvy=0.0f;
 												}
 										}

@@ -353,7 +353,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					encvy = 0.25f;
 				}
 				else if (ena[2] == 0) {
-					encvx = 0f;
+					encvy = 0f;
 					ena[1] = 0;
 				}
 	        	break;
@@ -368,7 +368,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					encvy = -0.25f;
 				}
 				else if (ena[2] == 0) {
-					encvx = 0f;
+					encvy = 0f;
 					ena[1] = 0;
 				}
 	        	break;
