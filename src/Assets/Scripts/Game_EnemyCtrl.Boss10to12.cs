@@ -25,7 +25,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		enSR.sprite=Boss10_Chr[anic];
 		if (!endie){
 			float kp;
-			GameObject eb;
 			switch ((int)ena[1]){
 			case 0:
 				ena[2]--;
@@ -121,10 +120,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					soundM.sePlay(7,0.75f);
 					float p=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx)*180/Mathf.PI;
 					p=Mathf.RoundToInt(p+360) % 360;
-					eb=enpEB.EnemyBorn(-1,90,enx,eny,false,(p+315) % 360,0,null);
-					eb=enpEB.EnemyBorn(-1,90,enx,eny,false,(p+345) % 360,0,null);
-					eb=enpEB.EnemyBorn(-1,90,enx,eny,false,(p+15) % 360,0,null);
-					eb=enpEB.EnemyBorn(-1,90,enx,eny,false,(p+45) % 360,0,null);
+					enpEB.EnemyBorn(-1,90,enx,eny,false,(p+315) % 360,0,null);
+					enpEB.EnemyBorn(-1,90,enx,eny,false,(p+345) % 360,0,null);
+					enpEB.EnemyBorn(-1,90,enx,eny,false,(p+15) % 360,0,null);
+					enpEB.EnemyBorn(-1,90,enx,eny,false,(p+45) % 360,0,null);
 				}
 				if (ena[2]==0){
 					ena[1]=1;
@@ -141,7 +140,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				}
 				if (ena[2]==45 || ena[2]==40 || ena[2]==35 || ena[2]==30){
 					soundM.sePlay(7,0.75f);
-					eb=enpEB.EnemyBorn(-1,90,enx,eny,false,360,0,null);
+					enpEB.EnemyBorn(-1,90,enx,eny,false,360,0,null);
 				}
 				if (ena[2]==0){
 					ena[1]=1;
@@ -158,7 +157,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				}
 				if (ena[2]==30){
 					soundM.sePlay(8,0.75f);
-					eb=enpEB.EnemyBorn(-1,90,enx,eny,false,721,0,null);
+					enpEB.EnemyBorn(-1,90,enx,eny,false,721,0,null);
 				}
 				if (ena[2]==0){
 					ena[1]=1;
@@ -292,7 +291,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			}
 		}
 		if (!endie){
-			GameObject eb;
 			switch ((int)ena[1]){
 			case 0:
 				if (encvy==0){
@@ -385,9 +383,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				if (ena[2]==3){
 					soundM.sePlay(10,0.75f);
 					if (enx<=Game_MyCtrl.myx){
-						eb=enpEB.EnemyBorn(-1,65,enx+22,eny,false,0,0,null);
+						enpEB.EnemyBorn(-1,65,enx+22,eny,false,0,0,null);
 					}else{
-						eb=enpEB.EnemyBorn(-1,65,enx-22,eny,false,1,0,null);
+						enpEB.EnemyBorn(-1,65,enx-22,eny,false,1,0,null);
 					}
 				}else if (ena[2]==0){
 					ena[1]=0;
@@ -416,8 +414,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					}
 				}else if (ena[2]==0 && encvy==0){
 					soundM.sePlay(13,0.75f);
-					eb=enpEB.EnemyBorn(-1,76,enx,eny-8,false,0,0,null);
-					eb=enpEB.EnemyBorn(-1,76,enx,eny-8,false,1,0,null);
+					enpEB.EnemyBorn(-1,76,enx,eny-8,false,0,0,null);
+					enpEB.EnemyBorn(-1,76,enx,eny-8,false,1,0,null);
 					ena[1]=0;
 					ena[2]=30;
 					encvx=0;
@@ -560,7 +558,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			}
 		}
 		if (!endie){
-			GameObject eb;
 			switch ((int)ena[1]){
 			case 0:
 				ena[2]--;
@@ -618,10 +615,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					}else{
 						soundM.sePlay(31,0.75f);
 					}
-					eb=enpEB.EnemyBorn(-1,88,enx-47,eny-47,false,ena[3],0,null);
-					eb=enpEB.EnemyBorn(-1,88,enx+47,eny-47,false,ena[3],0,null);
-					eb=enpEB.EnemyBorn(-1,88,enx-47,eny+47,false,ena[3],0,null);
-					eb=enpEB.EnemyBorn(-1,88,enx+47,eny+47,false,ena[3],0,null);
+					enpEB.EnemyBorn(-1,88,enx-47,eny-47,false,ena[3],0,null);
+					enpEB.EnemyBorn(-1,88,enx+47,eny-47,false,ena[3],0,null);
+					enpEB.EnemyBorn(-1,88,enx-47,eny+47,false,ena[3],0,null);
+					enpEB.EnemyBorn(-1,88,enx+47,eny+47,false,ena[3],0,null);
 				}
 				if (ena[2]==0){
 					ena[1]=0;
@@ -646,8 +643,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						}else{
 							soundM.sePlay(31,0.75f);
 						}
-						eb=enpEB.EnemyBorn(-1,75,enx,eny,false,ena[3]*361+((27-(ena[2]-45)/4)%12)*30,0,null);
-						eb=enpEB.EnemyBorn(-1,75,enx,eny,false,ena[3]*361+((33-(ena[2]-45)/4)%12)*30,0,null);
+						enpEB.EnemyBorn(-1,75,enx,eny,false,ena[3]*361+((27-(ena[2]-45)/4)%12)*30,0,null);
+						enpEB.EnemyBorn(-1,75,enx,eny,false,ena[3]*361+((33-(ena[2]-45)/4)%12)*30,0,null);
 					}
 					if (ena[2]==45){
 						eng=false;
@@ -685,7 +682,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 							ena[2]=0;
 							encvx=3;
 							encvy=0;
-							eb=enpEB.EnemyBorn(-1,91,enx,eny-8,false,ena[3],0,gameObject);
+							enpEB.EnemyBorn(-1,91,enx,eny-8,false,ena[3],0,gameObject);
 						}	
 					}else{
 						if (enx>=(Game_StageInit.fldsh[0,0]*2+68)*8){
@@ -693,7 +690,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 							ena[2]=0;
 							encvx=-3;
 							encvy=0;
-							eb=enpEB.EnemyBorn(-1,91,enx,eny-8,false,ena[3],0,gameObject);
+							enpEB.EnemyBorn(-1,91,enx,eny-8,false,ena[3],0,gameObject);
 						}
 					}
 				}else if (ena[2]==0){

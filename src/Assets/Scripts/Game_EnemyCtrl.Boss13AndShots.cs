@@ -160,7 +160,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 										ena[2]--;
 										if(ena[2]%15==14) {
 												soundM.sePlay(34,0.75f); //レーザー系
-												GameObject temp0=enpEB.EnemyBorn(-1,92,enx,eny,false,722.0f,0.0f,null);
+												enpEB.EnemyBorn(-1,92,enx,eny,false,722.0f,0.0f,null);
 										} else if(ena[2]==0.0f) {
 												ena[1]=1;
 												ena[2]=49; //突進4秒
@@ -177,7 +177,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 										}
 										if(ena[2]%5==4 && ena[2]%30>9) {
 												soundM.sePlay(34,0.75f); //レーザー系
-												GameObject temp0=enpEB.EnemyBorn(-1,92,enx,eny,false,362.0f+ena[3],0.0f,null);
+												enpEB.EnemyBorn(-1,92,enx,eny,false,362.0f+ena[3],0.0f,null);
 										} else if(ena[2]==0.0f) {
 												ena[1]=1;
 												ena[2]=49; //突進4秒
@@ -194,20 +194,19 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 														if(ena[1]==4) {
 																soundM.sePlay(34,0.75f); //レーザー系
 																if(enx<=Game_MyCtrl.myx) {
-																		GameObject temp0=enpEB.EnemyBorn(-1,92,enx,eny,false,362.0f,0.0f,null);
+																		enpEB.EnemyBorn(-1,92,enx,eny,false,362.0f,0.0f,null);
 																} else {
-																		GameObject temp0=enpEB.EnemyBorn(-1,92,enx,eny,false,542.0f,0.0f,null);
+																		enpEB.EnemyBorn(-1,92,enx,eny,false,542.0f,0.0f,null);
 																}
 														} else if(ena[1]==10) {
 																soundM.sePlay(34,0.75f); //レーザー系
 																for(int i=0; i<4; i++) {
-																		GameObject temp0=enpEB.EnemyBorn(-1,92,enx,eny,false,362.0f+((i)*30+ena[3]+315)%360,0.0f,null);
+																		enpEB.EnemyBorn(-1,92,enx,eny,false,362.0f+((i)*30+ena[3]+315)%360,0.0f,null);
 																}
 														} else {
 																soundM.sePlay(34,0.75f); //レーザー系
-																GameObject temp0;
-																temp0=enpEB.EnemyBorn(-1,92,enx,eny,false,362+(675+Mathf.FloorToInt((ena[2]-60)/4)*12)%360,0.0f,null);
-																temp0=enpEB.EnemyBorn(-1,92,enx,eny,false,362+(585-Mathf.FloorToInt((ena[2]-60)/4)*12)%360,0.0f,null);
+																enpEB.EnemyBorn(-1,92,enx,eny,false,362+(675+Mathf.FloorToInt((ena[2]-60)/4)*12)%360,0.0f,null);
+																enpEB.EnemyBorn(-1,92,enx,eny,false,362+(585-Mathf.FloorToInt((ena[2]-60)/4)*12)%360,0.0f,null);
 														}
 												}
 												if(ena[2]==0) {
@@ -246,17 +245,17 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 										if(ena[2]==14) {
 												if(ena[1]==5) {
 														soundM.sePlay(8,0.75f); //かわいいボール系
-														GameObject temp0=enpEB.EnemyBorn(-1,90,enx,eny,false,721.0f,0.0f,null);
+														enpEB.EnemyBorn(-1,90,enx,eny,false,721.0f,0.0f,null);
 												} else if(ena[1]==6) {
 														soundM.sePlay(8,0.75f); //かわいいボール系
-														GameObject temp0=enpEB.EnemyBorn(-1,93,enx,eny,false,360.0f,0.0f,null);
+														enpEB.EnemyBorn(-1,93,enx,eny,false,360.0f,0.0f,null);
 												} else if(ena[1]==8) {
 														soundM.sePlay(34,0.75f); //レーザー系
-														GameObject temp0=enpEB.EnemyBorn(-1,92,enx,eny,false,723.0f,0.0f,null);
+														enpEB.EnemyBorn(-1,92,enx,eny,false,723.0f,0.0f,null);
 												} else {
 														soundM.sePlay(33,0.75f); //扇系
 														soundM.sePlay(34,0.75f); //レーザー系
-														GameObject temp0=enpEB.EnemyBorn(-1,92,enx,eny,false,1446.0f, 0.0f,null);
+														enpEB.EnemyBorn(-1,92,enx,eny,false,1446.0f, 0.0f,null);
 												}
 										} else if(ena[2]==0) {
 												if(ena[1]==8) { //花からの攻撃。元の位置に戻る。
@@ -312,9 +311,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 												if(ena[1]==9) { //扇型弾だけ別に撒く
 														if((encvx>0 && (-24+enx)%30==0) || (encvx<0 && (Game_StageInit.fldw*16+24-enx)%30==0)) {
 																soundM.sePlay(34,0.75f); //レーザー系
-																GameObject temp0=enpEB.EnemyBorn(-1,92,enx-30,eny,false,270.0f,0.0f,null);
-																temp0=enpEB.EnemyBorn(-1,92,enx   ,eny,false,270.0f,0.0f,null);
-																temp0=enpEB.EnemyBorn(-1,92,enx+30,eny,false,270.0f,0.0f,null);
+																enpEB.EnemyBorn(-1,92,enx-30,eny,false,270.0f,0.0f,null);
+																enpEB.EnemyBorn(-1,92,enx   ,eny,false,270.0f,0.0f,null);
+																enpEB.EnemyBorn(-1,92,enx+30,eny,false,270.0f,0.0f,null);
 														}
 												}
 										} else if(ena[2]==0) { //移動終了後
@@ -641,7 +640,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 										endie=true;
 										Game_MyCtrl.myatcn--;
 								}
-								GameObject temp0=enpEB.EnemyBorn(-1,97,enx+px,eny+py,false,0,1.0f,null);
+								enpEB.EnemyBorn(-1,97,enx+px,eny+py,false,0,1.0f,null);
 								DestroyEnemy();
 								return;
 						}
@@ -783,22 +782,22 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						encvy=shb.w;
 						if(encvy==-100.0f) { //下の壁にぶつかって消滅する
 								soundM.sePlay(13,0.75f); //跳ね返り音
-								GameObject temp0=enpEB.EnemyBorn(-1,97,enx+px,eny+py,false, 1.0f, 0.0f,null);
+								enpEB.EnemyBorn(-1,97,enx+px,eny+py,false, 1.0f, 0.0f,null);
 								DestroyEnemy();
 								return;
 						} else if(encvy==100.0f) { //上の壁にぶつかって消滅する
 								soundM.sePlay(13,0.75f); //跳ね返り音
-								GameObject temp0=enpEB.EnemyBorn(-1,97,enx+px,eny+py,false, 1.0f, 0.0f,null);
+								enpEB.EnemyBorn(-1,97,enx+px,eny+py,false, 1.0f, 0.0f,null);
 								DestroyEnemy();
 								return;
 						} else if(encvx==100.0f) { //右の壁にぶつかって消滅する
 								soundM.sePlay(13,0.75f); //跳ね返り音
-								GameObject temp0=enpEB.EnemyBorn(-1,97,enx+px,eny+py,false, 1.0f, 0.0f,null);
+								enpEB.EnemyBorn(-1,97,enx+px,eny+py,false, 1.0f, 0.0f,null);
 								DestroyEnemy();
 								return;
 						} else if(encvx==-100.0f) { //左の壁にぶつかって消滅する
 								soundM.sePlay(13,0.75f); //跳ね返り音
-								GameObject temp0=enpEB.EnemyBorn(-1,97,enx+px,eny+py,false, 1.0f, 0.0f,null);
+								enpEB.EnemyBorn(-1,97,enx+px,eny+py,false, 1.0f, 0.0f,null);
 								DestroyEnemy();
 								return;
 						}
@@ -891,7 +890,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						encvy=shb.w;
 						if(encvx==100.0f || ent>=300) {
 								if(ent>=300) {
-										GameObject temp1=enpEB.EnemyBorn(-1,96,enx+px,eny+py,false,0.0f,0.0f,null); //爆発消滅
+										enpEB.EnemyBorn(-1,96,enx+px,eny+py,false,0.0f,0.0f,null); //爆発消滅
 								}
 								DestroyEnemy();
 								return;

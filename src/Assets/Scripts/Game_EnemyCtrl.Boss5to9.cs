@@ -12,7 +12,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			encvx=encvy=0f;
 			ena[1]=0f;
 			ena[2]=30f;
-			GameObject obj=enpEB.EnemyBorn(-1,84,enx-7f,eny-20f,false,0f,0f,gameObject);
+			enpEB.EnemyBorn(-1,84,enx-7f,eny-20f,false,0f,0f,gameObject);
 			enSR.sortingOrder=199;
 			enSR.flipX=enSR.flipY=false;
 		}
@@ -248,7 +248,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				enSR.flipY=false;
 			}
 		}
-		GameObject obj;
 		if(endie==false)
 		{
 			switch((int)ena[1])
@@ -314,9 +313,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 						soundM.sePlay(7,0.75f);
 						if(enx<=Game_MyCtrl.myx)
 						{
-							obj=enpEB.EnemyBorn(-1,72,enx+14f,eny+11f);
+							enpEB.EnemyBorn(-1,72,enx+14f,eny+11f);
 						}else{
-							obj=enpEB.EnemyBorn(-1,72,enx-14f,eny+11f,false,1f);
+							enpEB.EnemyBorn(-1,72,enx-14f,eny+11f,false,1f);
 						}
 					}else if(ena[2]==0f){
 						if(Random.value<0.5f)
@@ -404,8 +403,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		{
 			enlife=30f;
 			bgWJ.OnBoss(6,gameObject,30f);
-			GameObject obj=enpEB.EnemyBorn(-1,87,(Game_StageInit.fldh+2)*16,Game_StageInit.fldw/2*20,false,0f,0f,gameObject);
-			obj=enpEB.EnemyBorn(-1,87,(Game_StageInit.fldh+2)*16,Game_StageInit.fldw/2*20,false,1f,0f,gameObject);
+			enpEB.EnemyBorn(-1,87,(Game_StageInit.fldh+2)*16,Game_StageInit.fldw/2*20,false,0f,0f,gameObject);
+			enpEB.EnemyBorn(-1,87,(Game_StageInit.fldh+2)*16,Game_StageInit.fldw/2*20,false,1f,0f,gameObject);
 			encvx=encvy=0f;
 			ena[1]=0f;
 			ena[2]=0f;
@@ -539,15 +538,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				case 0:
 					ena[2]--;
-					GameObject obj;
 					if(ena[2]==43f || ena[2]==64f || ena[2]==85f)
 					{
 						soundM.sePlay(7,0.75f);
 						if(enx<=Game_MyCtrl.myx)
 						{
-							obj=enpEB.EnemyBorn(-1,79,enx+10f,eny-4f);
+							enpEB.EnemyBorn(-1,79,enx+10f,eny-4f);
 						}else{
-							obj=enpEB.EnemyBorn(-1,79,enx-10f,eny-4f,false,1f);
+							enpEB.EnemyBorn(-1,79,enx-10f,eny-4f,false,1f);
 						}
 					}else if(ena[2]==0f){
 						if(Random.value<0.2f)
@@ -599,7 +597,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					if(ena[2]==0f)
 					{
 						soundM.sePlay(7,0.75f);
-						obj=enpEB.EnemyBorn(-1,73,enx,eny-4f);
+						enpEB.EnemyBorn(-1,73,enx,eny-4f);
 						ena[2]=45f;
 					}
 					if(encvy==-0.125f)
@@ -852,8 +850,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 						if(encvy==0f)
 						{
 							soundM.sePlay(13,0.75f);
-							GameObject obj=enpEB.EnemyBorn(-1,76,enx,eny-8f);
-							obj=enpEB.EnemyBorn(-1,76,enx,eny-8f,false,1f);
+							enpEB.EnemyBorn(-1,76,enx,eny-8f);
+							enpEB.EnemyBorn(-1,76,enx,eny-8f,false,1f);
 							ena[1]=0f;
 							ena[2]=60f;
 							encvx=encvy=0f;
@@ -877,12 +875,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 						encvx=encvy=0f;
 					}else if(encvy==8.375f || encvy==7.375f || encvy==6.375f || encvy==5.375f || encvy==4.375f || encvy==3.375f){
 						soundM.sePlay(9,0.75f);
-						GameObject obj;
 						if(0f<=encvx)
 						{
-							obj=enpEB.EnemyBorn(-1,89,enx+14f,eny-4f+2f);
+							enpEB.EnemyBorn(-1,89,enx+14f,eny-4f+2f);
 						}else{
-							obj=enpEB.EnemyBorn(-1,89,enx-14f,eny-4f+2f,false,1f);
+							enpEB.EnemyBorn(-1,89,enx-14f,eny-4f+2f,false,1f);
 						}
 					}
 					break;
@@ -891,16 +888,15 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					if(ena[2]==7f)
 					{
 						soundM.sePlay(9,0.75f);
-						GameObject obj;
 						if(enx<=Game_MyCtrl.myx)
 						{
-							obj=enpEB.EnemyBorn(-1,89,enx+14f,eny-4f);
-							obj=enpEB.EnemyBorn(-1,89,enx+14f,eny-4f,false,2f);
-							obj=enpEB.EnemyBorn(-1,89,enx+14f,eny-4f,false,4f);
+							enpEB.EnemyBorn(-1,89,enx+14f,eny-4f);
+							enpEB.EnemyBorn(-1,89,enx+14f,eny-4f,false,2f);
+							enpEB.EnemyBorn(-1,89,enx+14f,eny-4f,false,4f);
 						}else{
-							obj=enpEB.EnemyBorn(-1,89,enx-14f,eny-4f,false,1f);
-							obj=enpEB.EnemyBorn(-1,89,enx-14f,eny-4f,false,3f);
-							obj=enpEB.EnemyBorn(-1,89,enx-14f,eny-4f,false,5f);
+							enpEB.EnemyBorn(-1,89,enx-14f,eny-4f,false,1f);
+							enpEB.EnemyBorn(-1,89,enx-14f,eny-4f,false,3f);
+							enpEB.EnemyBorn(-1,89,enx-14f,eny-4f,false,5f);
 						}
 					}else if(ena[2]==0f){
 						ena[1]=0f;

@@ -40,17 +40,16 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			if (encvx == 100f || encvx == 200f) {
 				if ((int)(ena[0] / 361) > 0 && encvx == 200f) {
 					soundM.sePlay(21, 0.75f);
-					GameObject	go;
 					if (Mathf.FloorToInt(ena[0] / 361) == 1) {
 						rad	= Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
 						rad	= Mathf.RoundToInt(rad + 360) % 360;
-						go	= enpEB.EnemyBorn(-1, 78, enx + px, eny + py, false, (rad + 330) % 360, 0, null);
-						go	= enpEB.EnemyBorn(-1, 78, enx + px, eny + py, false, rad, 0, null);
-						go	= enpEB.EnemyBorn(-1, 78, enx + px, eny + py, false, (rad + 30) % 360, 0, null);
+						enpEB.EnemyBorn(-1, 78, enx + px, eny + py, false, (rad + 330) % 360, 0, null);
+						enpEB.EnemyBorn(-1, 78, enx + px, eny + py, false, rad, 0, null);
+						enpEB.EnemyBorn(-1, 78, enx + px, eny + py, false, (rad + 30) % 360, 0, null);
 					}
 					else {
 						for (int i = 0; i < 16; i++) {
-							go	= enpEB.EnemyBorn(-1, 78, enx + px, eny + py, false, Mathf.RoundToInt(i * 22.5f + 11.25f), 0, null);
+							enpEB.EnemyBorn(-1, 78, enx + px, eny + py, false, Mathf.RoundToInt(i * 22.5f + 11.25f), 0, null);
 						}
 					}
 				}
@@ -204,7 +203,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			encvx = shb.z;
 			encvy = shb.w;
 			if (encvy == 0f) {
-				GameObject	go	= enpEB.EnemyBorn(-1, 83, enx + px, eny + py - 5f, false, 0, 0, null);
+				enpEB.EnemyBorn(-1, 83, enx + px, eny + py - 5f, false, 0, 0, null);
 				DestroyEnemy();
 				return;
 			}
@@ -275,7 +274,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			return;
 		}
 		if (enp.GetComponent<Game_EnemyCtrl>().GetDie() == false) {
-			GameObject	go;
 			switch (Mathf.FloorToInt(ena[1])) {
 			case 0:
 				{
@@ -317,7 +315,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				if (ena[2] == 75 || ena[2] == 65 || ena[2] == 55) {
 					soundM.sePlay(25, 0.75f);
 					encvy = 0;
-    		        go	= enpEB.EnemyBorn(-1, 79, enx - 40, eny, false, 1, 0, null);
+    		        enpEB.EnemyBorn(-1, 79, enx - 40, eny, false, 1, 0, null);
 				}
 				else if (ena[2] == 45) {
 					encvy = 1f;
@@ -332,7 +330,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				if (ena[2] == 75) {
 					soundM.sePlay(8, 0.75f);
 					encvy = 0;
-    		        go	= enpEB.EnemyBorn(-1, 85, enx - 40, eny, false, 0, 0, null);
+    		        enpEB.EnemyBorn(-1, 85, enx - 40, eny, false, 0, 0, null);
 				}
 				else if (ena[2] == 45) {
 					encvy = 0.75f;
@@ -347,7 +345,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				if (ena[2] == 75) {
 					soundM.sePlay(8, 0.75f);
 					encvy = 0;
-    		        go	= enpEB.EnemyBorn(-1, 85, enx - 40, eny, false, 1, 0, null);
+    		        enpEB.EnemyBorn(-1, 85, enx - 40, eny, false, 1, 0, null);
 				}
 				else if (ena[2] == 45) {
 					encvy = 0.25f;
@@ -362,7 +360,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				if (ena[2] == 75) {
 					soundM.sePlay(8, 0.75f);
 					encvy = 0;
-    		        go	= enpEB.EnemyBorn(-1, 85, enx - 40, eny, false, 2, 0, null);
+    		        enpEB.EnemyBorn(-1, 85, enx - 40, eny, false, 2, 0, null);
 				}
 				else if (ena[2] == 45) {
 					encvy = -0.25f;
@@ -377,7 +375,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				if (ena[2] == 75) {
 					soundM.sePlay(8, 0.75f);
 					encvy = 0;
-    		        go	= enpEB.EnemyBorn(-1, 85, enx - 40, eny, false, 3, 0, null);
+    		        enpEB.EnemyBorn(-1, 85, enx - 40, eny, false, 3, 0, null);
 				}
 				else if (ena[2] == 45) {
 					encvy = -0.75f;
@@ -404,7 +402,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 
 	private void Shot3()												//シュート3
 	{
-		GameObject	go;
 		if (ent == 0) {
 			switch ((int)ena[0]) {
 			case 0:
@@ -460,9 +457,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				encvy = shb.w;
 				if (encvy == 0f) {
 					soundM.sePlay(13, 0.75f);
-    			    go	= enpEB.EnemyBorn(-1, 76, enx + px, eny + py, false, 0, 0, null);
-    			    go	= enpEB.EnemyBorn(-1, 76, enx + px, eny + py, false, 1, 0, null);
-    			    go	= enpEB.EnemyBorn(-1, 96, enx + px, eny + py, false, 0, 0, null);
+    			    enpEB.EnemyBorn(-1, 76, enx + px, eny + py, false, 0, 0, null);
+    			    enpEB.EnemyBorn(-1, 76, enx + px, eny + py, false, 1, 0, null);
+    			    enpEB.EnemyBorn(-1, 96, enx + px, eny + py, false, 0, 0, null);
 					DestroyEnemy();
 					return;
 				}
@@ -483,7 +480,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				encvy = shb.w;
 				if (encvx == 0f && encvy == 0f) {
 					soundM.sePlay(13, 0.75f);
-    			    go	= enpEB.EnemyBorn(-1, 97, enx + px, eny + py, false, 1, 0, null);
+    			    enpEB.EnemyBorn(-1, 97, enx + px, eny + py, false, 1, 0, null);
 					DestroyEnemy();
 					return;
 				}
@@ -575,12 +572,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					if (ena[0] == 0) {
 						//ゲームオブジェクト投げ
 						soundM.sePlay(28, 0.75f);
-						GameObject	go	= enpEB.EnemyBorn(-1, 88, enx, eny, false, 0, 0, null);
+						enpEB.EnemyBorn(-1, 88, enx, eny, false, 0, 0, null);
 					}
 					else {
 						//発射音
 						soundM.sePlay(30, 0.75f);
-						GameObject	go	= enpEB.EnemyBorn(-1, 88, enx, eny, false, 1, 0, null);
+						enpEB.EnemyBorn(-1, 88, enx, eny, false, 1, 0, null);
 					}
 				}
 			}
@@ -825,7 +822,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					encvy = Mathf.Max(c * ((int)(ena[0] / 362) * 3.25f + 2.25f), encvy);
 				}
 				if (ent >= 120) {
-   		    		GameObject	go	= enpEB.EnemyBorn(-1, 96, enx + px, eny + py, false, 0, 0, null);
+   		    		enpEB.EnemyBorn(-1, 96, enx + px, eny + py, false, 0, 0, null);
 					DestroyEnemy();
 					return;
 				}
@@ -926,7 +923,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					float col = Mathf.Min(1, (ena[2] - 180) / 255);
 					enSR.color = new Color(1f, 1f, 1f, col);					//目に見えなくさせる時
 					if (((int)ena[2] % 4) == 0) {
-		    	    	GameObject	go	= enpEB.EnemyBorn(-1, 96, enx + px + Random.Range(-12, 13),
+		    	    	enpEB.EnemyBorn(-1, 96, enx + px + Random.Range(-12, 13),
 							eny + py + Random.Range(-17, 18), false, 0, 0, null);
 					}
 				}

@@ -231,7 +231,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		}
 		envx = 0;
 		envy = 0;
-		GameObject sho;
 		if (endie == false) {
 			int i = (int)ena [1];
 			switch (i) {
@@ -417,10 +416,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					//発砲
 					soundM.sePlay (7, 0.750f);
 					if (enx <= Game_MyCtrl.myx) {
-						sho = enpEB.EnemyBorn (-1, 73, enx + 10, eny - 4, false, 0, 0, null);
+						enpEB.EnemyBorn (-1, 73, enx + 10, eny - 4, false, 0, 0, null);
 					}
 					else {
-						sho = enpEB.EnemyBorn (-1, 73, enx - 10, eny - 4, false, 1, 0, null);
+						enpEB.EnemyBorn (-1, 73, enx - 10, eny - 4, false, 1, 0, null);
 					}
 				}
 				break;
@@ -461,7 +460,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		}
 		envx = 0;
 		envy = 0;
-		GameObject sho;
 		if (endie == false) {
 			int i = (int)ena [1];
 			switch (i) {
@@ -625,10 +623,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if (ena [2] == 12) {
 						soundM.sePlay (9, 0.75f);
 						if (enx <= Game_MyCtrl.myx) {
-							sho = enpEB.EnemyBorn (-1, 80, enx + 40, eny + 4, false, 0, 0, gameObject);
+							enpEB.EnemyBorn (-1, 80, enx + 40, eny + 4, false, 0, 0, gameObject);
 						}
 						else {
-							sho = enpEB.EnemyBorn (-1, 80, enx - 40, eny + 4, false, 0, 0, gameObject);
+							enpEB.EnemyBorn (-1, 80, enx - 40, eny + 4, false, 0, 0, gameObject);
 						}
 					}
 					else if (ena [2] == 0) {
@@ -651,10 +649,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				else if (encvy == -0.125f) {
 					soundM.sePlay (9, 0.75f);
 					if (enx <= Game_MyCtrl.myx) {
-						sho = enpEB.EnemyBorn (-1, 81, enx + 14, eny - 4, false, 0, 0, null);
+						enpEB.EnemyBorn (-1, 81, enx + 14, eny - 4, false, 0, 0, null);
 					}
 					else {
-						sho = enpEB.EnemyBorn (-1, 81, enx - 14, eny - 4, false, 1, 0, null);
+						enpEB.EnemyBorn (-1, 81, enx - 14, eny - 4, false, 1, 0, null);
 					}
 				}
 				break;
@@ -695,7 +693,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		}
 		envx = 0;
 		envy = 0;
-		GameObject sho;
 		if (endie == false) {
 			int i = (int)ena [1];
 			switch (i) {
@@ -858,10 +855,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				if ((ena [2] == 60) || (ena [2] == 45)) {
 					soundM.sePlay (8, 0.75f);
 					if (enx <= Game_MyCtrl.myx) {
-						sho = enpEB.EnemyBorn (-1, 82, enx + 22, eny - 10, false, 0, 0, null);
+						enpEB.EnemyBorn (-1, 82, enx + 22, eny - 10, false, 0, 0, null);
 					}
 					else {
-						sho = enpEB.EnemyBorn (-1, 82, enx - 22, eny - 10, false, 1, 0, null);
+						enpEB.EnemyBorn (-1, 82, enx - 22, eny - 10, false, 1, 0, null);
 					}
 				}
 				else if (ena [2] == 0) {
@@ -877,10 +874,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				if (ena [2] == 45) {
 					soundM.sePlay (8, 0.75f);
 					if (enx <= Game_MyCtrl.myx) {
-						sho = enpEB.EnemyBorn (-1, 0, enx + 22, eny - 10, false, 0, 0, null);
+						enpEB.EnemyBorn (-1, 0, enx + 22, eny - 10, false, 0, 0, null);
 					}
 					else {
-						sho = enpEB.EnemyBorn (-1, 0, enx - 22, eny - 10, false, 1, 0, null);
+						enpEB.EnemyBorn (-1, 0, enx - 22, eny - 10, false, 1, 0, null);
 					}
 				}
 				else if (ena [2] == 0) {
@@ -921,8 +918,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					}
 					soundM.sePlay (13, 0.75f);
 					encvy = 5.625f;
-					sho = enpEB.EnemyBorn (-1, 76, enx, eny - 24, false, 0, 0, null);
-					sho = enpEB.EnemyBorn (-1, 76, enx, eny - 24, false, 1, 0, null);
+					enpEB.EnemyBorn (-1, 76, enx, eny - 24, false, 0, 0, null);
+					enpEB.EnemyBorn (-1, 76, enx, eny - 24, false, 1, 0, null);
 				}
 				if (ena [2] == 0) {
 					ena [1] = 0;
@@ -967,7 +964,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		}
 		envx = 0;
 		envy = 0;
-		GameObject sho;
 		if (endie == false) {
 			int i = (int)ena [1];
 			switch (i) {
@@ -1158,10 +1154,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					ena [2]--;
 					if (ena [2] == 29) {
 						soundM.sePlay (13, 0.75f);
-						sho = enpEB.EnemyBorn (-1, 78, Game_MyCtrl.myx - 90, 216, false, 270, 0, null);
-						sho = enpEB.EnemyBorn (-1, 78, Game_MyCtrl.myx - 30, 216, false, 270, 0, null);
-						sho = enpEB.EnemyBorn (-1, 78, Game_MyCtrl.myx + 30, 216, false, 270, 0, null);
-						sho = enpEB.EnemyBorn (-1, 78, Game_MyCtrl.myx + 90, 216, false, 270, 0, null);
+						enpEB.EnemyBorn (-1, 78, Game_MyCtrl.myx - 90, 216, false, 270, 0, null);
+						enpEB.EnemyBorn (-1, 78, Game_MyCtrl.myx - 30, 216, false, 270, 0, null);
+						enpEB.EnemyBorn (-1, 78, Game_MyCtrl.myx + 30, 216, false, 270, 0, null);
+						enpEB.EnemyBorn (-1, 78, Game_MyCtrl.myx + 90, 216, false, 270, 0, null);
 						enhitt [0] = 1;
 					}
 					if (ena [2] == 0) {
@@ -1181,10 +1177,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				if (ena [2] == 7) {
 					soundM.sePlay (31, 0.75f);
 					if (enx <= Game_MyCtrl.myx) {
-						sho = enpEB.EnemyBorn (-1, 78, enx + 13, eny, false, 1037, 0, null);
+						enpEB.EnemyBorn (-1, 78, enx + 13, eny, false, 1037, 0, null);
 					}
 					else {
-						sho = enpEB.EnemyBorn (-1, 78, enx - 13, eny, false, 947, 0, null);
+						enpEB.EnemyBorn (-1, 78, enx - 13, eny, false, 947, 0, null);
 					}
 				}
 				else if ((ena [2] == 0) && (encvy == 0)) {

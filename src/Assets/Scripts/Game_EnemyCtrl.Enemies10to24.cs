@@ -243,14 +243,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			if (ena[2] == 52f)
 			{
 				soundM.sePlay(10, 0.75f);
-				GameObject gameObject;
 				if (enx <= Game_MyCtrl.myx)
 				{
-					gameObject = enpEB.EnemyBorn(-1, 65, enx + 22f, eny, false, 0f, 0f);
+					enpEB.EnemyBorn(-1, 65, enx + 22f, eny, false, 0f, 0f);
 				}
 				else
 				{
-					gameObject = enpEB.EnemyBorn(-1, 65, enx - 22f, eny, false, 1f, 0f);
+					enpEB.EnemyBorn(-1, 65, enx - 22f, eny, false, 1f, 0f);
 				}
 			}
 			else if (ena[2] == 0f)
@@ -413,14 +412,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			if (ena[2] == 10f)
 			{
 				soundM.sePlay(7, 0.75f);
-				GameObject gameObject;
 				if (enx <= Game_MyCtrl.myx)
 				{
-					gameObject = enpEB.EnemyBorn(-1, 72, enx + 14f, eny + 11f, false, 0f, 0f);
+					enpEB.EnemyBorn(-1, 72, enx + 14f, eny + 11f, false, 0f, 0f);
 				}
 				else
 				{
-					gameObject = enpEB.EnemyBorn(-1, 72, enx - 14f, eny + 11f, false, 1f, 0f);
+					enpEB.EnemyBorn(-1, 72, enx - 14f, eny + 11f, false, 1f, 0f);
 				}
 			}
 			if (ena[2] == 0f)
@@ -505,7 +503,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		envx = 0f;
 		envy = 0f;
 		float num;
-		GameObject gameObject;
 		switch ((int)ena[1])
 		{
 		case 0:
@@ -600,11 +597,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					soundM.sePlay(7, 0.75f);
 					if (enx <= Game_MyCtrl.myx)
 					{
-						gameObject = enpEB.EnemyBorn(-1, 73, enx + 10f, eny - 4f, false, 0f, 0f);
+						enpEB.EnemyBorn(-1, 73, enx + 10f, eny - 4f, false, 0f, 0f);
 					}
 					else
 					{
-						gameObject = enpEB.EnemyBorn(-1, 73, enx - 10f, eny - 4f, false, 1f, 0f);
+						enpEB.EnemyBorn(-1, 73, enx - 10f, eny - 4f, false, 1f, 0f);
 					}
 				}
 			}
@@ -809,7 +806,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				soundM.sePlay(30, 0.75f);
 				for (int i = 0; i < 8; i++)
 				{
-					GameObject gameObject = enpEB.EnemyBorn(-1, 75, enx, eny, false, 361 + i * 45, 0f);
+					enpEB.EnemyBorn(-1, 75, enx, eny, false, 361 + i * 45, 0f);
 				}
 				enhitt[0] = 1;
 				eng = false;
@@ -873,8 +870,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					break;
 				}
 				soundM.sePlay(13, 0.75f);
-				GameObject gameObject = enpEB.EnemyBorn(-1, 76, enx, eny - 4f, false, 0f, 0f);
-				gameObject = enpEB.EnemyBorn(-1, 76, enx, eny - 4f, false, 1f, 0f);
+				enpEB.EnemyBorn(-1, 76, enx, eny - 4f, false, 0f, 0f);
+				enpEB.EnemyBorn(-1, 76, enx, eny - 4f, false, 1f, 0f);
 				ena[1] = 2f;
 				ena[2] = 30f;
 				encvx = 0f;
@@ -916,7 +913,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		}
 		envx = 0f;
 		envy = 0f;
-		GameObject gameObject;
 		switch ((int)ena[1])
 		{
 		case 0:
@@ -973,7 +969,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			if (ena[2] == 56f)
 			{
 				soundM.sePlay(7, 0.75f);
-				gameObject = enpEB.EnemyBorn(-1, 74, enx, eny - 4f, false, 0f, 0f);
+				enpEB.EnemyBorn(-1, 74, enx, eny - 4f, false, 0f, 0f);
 			}
 			else if (ena[2] == 0f)
 			{
@@ -1107,9 +1103,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			if (ena[2] == 15f)
 			{
 				soundM.sePlay(13, 0.5f);
-				GameObject gameObject = enpEB.EnemyBorn(-1, 77, enx, eny, false, 1f, 0f);
-				gameObject = enpEB.EnemyBorn(-1, 77, enx, eny, false, 5f, 0f);
-				gameObject = enpEB.EnemyBorn(-1, 77, enx, eny, false, 8f, 0f);
+				enpEB.EnemyBorn(-1, 77, enx, eny, false, 1f, 0f);
+				enpEB.EnemyBorn(-1, 77, enx, eny, false, 5f, 0f);
+				enpEB.EnemyBorn(-1, 77, enx, eny, false, 8f, 0f);
 			}
 			else if (ena[2] == 0f)
 			{
@@ -1265,14 +1261,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			if (ena[2] == 52f)
 			{
 				soundM.sePlay(31, 0.75f);
-				GameObject gameObject;
 				if (enx <= Game_MyCtrl.myx)
 				{
-					gameObject = enpEB.EnemyBorn(-1, 78, enx + 12f, eny, false, 721f, 0f);
+					enpEB.EnemyBorn(-1, 78, enx + 12f, eny, false, 721f, 0f);
 				}
 				else
 				{
-					gameObject = enpEB.EnemyBorn(-1, 78, enx - 12f, eny, false, 721f, 0f);
+					enpEB.EnemyBorn(-1, 78, enx - 12f, eny, false, 721f, 0f);
 				}
 			}
 			else if (ena[2] == 0f)

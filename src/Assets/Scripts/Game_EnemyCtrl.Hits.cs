@@ -126,7 +126,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
               if (ena [1] == 0)
               {
                 soundM.sePlay (13, 0.75f);
-                GameObject ENP = enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, 7, 0, null);
+                enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, 7, 0, null);
                 Game_WarpJudge.sclbtnsf = true;
                 ena [1] = 1;
               }
@@ -402,7 +402,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
   private void DamageEnemy(Collider2D col,float minusl,bool spcf)
   {
     int vh;
-    GameObject ENP;
 
 
     enlife -= minusl;
@@ -469,7 +468,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
         }
       }
       vh = (int)Mathf.Max (Mathf.Round ((w + h) / 32) - 1, 0);
-      ENP = enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, vh, 0, null);
+      enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, vh, 0, null);
     } else
     {
       if (45 <= enn && enn < 59)
@@ -477,7 +476,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
         if (enn != 58)
         {
           soundM.sePlay (20, 0.75f);
-          ENP = enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, 7, 0, null);
+          enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, 7, 0, null);
         }
         bgWJ.DrawGuage (2);
         endie = true;
@@ -494,7 +493,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
         case 49:
           encvx = -0.75f;
           encvy = 2f;
-          ENP = enpEB.EnemyBorn (-1, 86, enx, eny + 65, false, 0, 0, this.gameObject);
+          enpEB.EnemyBorn (-1, 86, enx, eny + 65, false, 0, 0, this.gameObject);
           break;
         case 54:
           encvx = 0f;
@@ -505,7 +504,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
           soundM.bgmStop ();
           encvx = -0.0001f;
           encvy = 0f;
-          ENP = enpEB.EnemyBorn (-1, 94, enx, eny + 5, false, enn - 57, 0, this.gameObject); // 死演出（敵が爆発->BGMストップ-> 足場と一緒に落下）
+          enpEB.EnemyBorn (-1, 94, enx, eny + 5, false, enn - 57, 0, this.gameObject); // 死演出（敵が爆発->BGMストップ-> 足場と一緒に落下）
           break;
         default:
           encvx = -Mathf.Sign (Game_MyCtrl.myx - enx) * 2f;
@@ -515,12 +514,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour
       } else if (enn == 87)
       {
         soundM.sePlay (20, 0.75f);
-        ENP = enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, 7, 0, null);
+        enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, 7, 0, null);
         enp.GetComponent<Game_EnemyCtrl> ().SetCVec (new Vector3 (1, 0, 0));
         endie = true;
         encvx = -Mathf.Sign (Game_MyCtrl.myx - enx) * 0.75f;
         encvy = 2f;
-        ENP = enpEB.EnemyBorn (-1, 86, enx, eny, false, ena [0] + 1, 0, this.gameObject);
+        enpEB.EnemyBorn (-1, 86, enx, eny, false, ena [0] + 1, 0, this.gameObject);
         ena [1] = 0;
         ena [2] = 0;
       } else
@@ -528,10 +527,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour
         if (Game_WarpJudge.sclarea [Game_WarpJudge.stage] == Game_WarpJudge.area && enid == 0 && spcf == false)
         {
           soundM.sePlay (13, 0.75f);
-          ENP = enpEB.EnemyBorn (-1, 95, enx + px, eny + py - h / 2 + 16, false, 0, 0, null);
+          enpEB.EnemyBorn (-1, 95, enx + px, eny + py - h / 2 + 16, false, 0, 0, null);
         }
         vh = (int)Mathf.Max (Mathf.Round ((w + h) / 32) - 1, 0);
-        ENP = enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, vh, 0, null);
+        enpEB.EnemyBorn (-1, 96, enx + px, eny + py, false, vh, 0, null);
 
         if (Game_MyCtrl.mypow < 10)
         {

@@ -366,7 +366,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 		}
 		envx=0.0f;
 		envy=0.0f;
-		GameObject myB;
 		switch((int)ena[1]){
 			case 0:
 				anic=0;
@@ -396,8 +395,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 				case 1:
 					if(ena[2]==15.0f){
 						soundM.sePlay(9,0.75f);
-						if(enx<=Game_MyCtrl.myx)myB=enpEB.EnemyBorn(-1,70,enx+24.0f,eny+4.0f,false,0.0f,0.0f,this.gameObject);
-						else myB=enpEB.EnemyBorn(-1,70,enx-24.0f,eny+4.0f,false,0.0f,0.0f,this.gameObject);
+						if(enx<=Game_MyCtrl.myx)enpEB.EnemyBorn(-1,70,enx+24.0f,eny+4.0f,false,0.0f,0.0f,this.gameObject);
+						else enpEB.EnemyBorn(-1,70,enx-24.0f,eny+4.0f,false,0.0f,0.0f,this.gameObject);
 					}else if(ena[2]==0.0f){
 						ena[1]=0.0f;
 						ena[2]=45.0f;
@@ -469,7 +468,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 		}
 		envx=0.0f;
 		envy=0.0f;
-		GameObject myB;
 		switch((int)ena[1]){
 			case 0:
 				anit=(anit+1)%30;
@@ -513,8 +511,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 					ena[2]-=1;
 					if(ena[2]==7.0f){
 						soundM.sePlay(7,0.75f);
-						if(enx<=Game_MyCtrl.myx)myB=enpEB.EnemyBorn(-1,61,enx+12.0f,eny,false,0.0f,0.0f,null);
-						else myB=enpEB.EnemyBorn(-1,61,enx-12.0f,eny,false,1.0f,0.0f,null);
+						if(enx<=Game_MyCtrl.myx)enpEB.EnemyBorn(-1,61,enx+12.0f,eny,false,0.0f,0.0f,null);
+						else enpEB.EnemyBorn(-1,61,enx-12.0f,eny,false,1.0f,0.0f,null);
 					}else if(ena[2]==0.0f){
 						ena[1]=0.0f;
 						ena[2]=0.0f;
@@ -544,7 +542,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 		}
 		envx=0.0f;
 		envy=0.0f;
-		GameObject MB;
 		switch((int)ena[1]){
 			case 0:
 				anit=(anit+1)%32;
@@ -582,8 +579,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 					ena[2]-=1.0f;
 					if(ena[2]==105.0f){
 						soundM.sePlay(27,0.75f);
-						if(enx<=Game_MyCtrl.myx)MB=enpEB.EnemyBorn(-1,71,enx+14.0f,eny-4.0f,false,0.0f,0.0f,null);
-						else MB=enpEB.EnemyBorn(-1,71,enx-14.0f,eny-4.0f,false,1.0f,0.0f,null);
+						if(enx<=Game_MyCtrl.myx)enpEB.EnemyBorn(-1,71,enx+14.0f,eny-4.0f,false,0.0f,0.0f,null);
+						else enpEB.EnemyBorn(-1,71,enx-14.0f,eny-4.0f,false,1.0f,0.0f,null);
 					}else if(ena[2]==0.0f){
 						ena[1]=0.0f;
 						ena[2]=0.0f;

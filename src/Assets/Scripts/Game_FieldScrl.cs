@@ -43,7 +43,6 @@ public class Game_FieldScrl : MonoBehaviour
     {
         int i;
         int[] array = new int[2];
-        UnityEngine.GameObject original;
         while (true)
         {
             array[0] = 0;
@@ -90,7 +89,7 @@ public class Game_FieldScrl : MonoBehaviour
                         if (Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry == array[1] && -96 <= Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx && Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx <= 480 && 0 <= Game_StageInit.flden[i, 2] && !Game_StageInit.fldenf[i])
                         {
                             Game_StageInit.fldenf[i] = true;
-                            original = this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 2], Game_StageInit.flden[i, 0] * 16f + 8f, Game_StageInit.flden[i, 1] * 16f + 8f, false, 0f, 0f, null);
+                            this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 2], Game_StageInit.flden[i, 0] * 16f + 8f, Game_StageInit.flden[i, 1] * 16f + 8f, false, 0f, 0f, null);
                         }
                     }
                 }
@@ -142,7 +141,7 @@ public class Game_FieldScrl : MonoBehaviour
                         if (Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx == array[1] && -96 <= Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry && Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry <= 320 && 0 <= Game_StageInit.flden[i, 2] && !Game_StageInit.fldenf[i])
                         {
                             Game_StageInit.fldenf[i] = true;
-                            original = this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 2], Game_StageInit.flden[i, 0] * 16f + 8f, Game_StageInit.flden[i, 1] * 16f + 8f, false, 0f, 0f, null);
+                            this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 2], Game_StageInit.flden[i, 0] * 16f + 8f, Game_StageInit.flden[i, 1] * 16f + 8f, false, 0f, 0f, null);
                         }
                     }
                 }
@@ -159,7 +158,7 @@ public class Game_FieldScrl : MonoBehaviour
                 if (-96 <= Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry && Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry <= 320 && -96 <= Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx && Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx <= 480 && 0 <= Game_StageInit.flden[i, 2] && !Game_StageInit.fldenf[i])
                 {
                     Game_StageInit.fldenf[i] = true;
-                    original = this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 2], Game_StageInit.flden[i, 0] * 16f + 8f, Game_StageInit.flden[i, 1] * 16f + 8f, false, 0f, 0f, null);
+                    this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 2], Game_StageInit.flden[i, 0] * 16f + 8f, Game_StageInit.flden[i, 1] * 16f + 8f, false, 0f, 0f, null);
                 }
             }
         }
@@ -233,7 +232,6 @@ public class Game_FieldScrl : MonoBehaviour
         for (int i = 0; i < Game_StageInit.fldshc; i++)
         {
             int j;
-            UnityEngine.GameObject gameObject;
             if (Game_StageInit.fldsh[i, 3] == 0)
             {
                 if ((Game_StageInit.fldsh[i, 1] + 1) * 16 + 15 < Game_MyCtrl.myy && !Game_StageInit.fldshf[i])
@@ -244,7 +242,7 @@ public class Game_FieldScrl : MonoBehaviour
                         this.mainBGP.SetChip(j + Game_StageInit.fldsh[i, 0], Game_StageInit.fldsh[i, 1], 5, 1f, 1f, 1f);
                         Game_StageInit.fld[Game_StageInit.fldsh[i, 1] * Game_StageInit.fldw + j + Game_StageInit.fldsh[i, 0]] = 5;
                         Game_StageInit.fldhit[Game_StageInit.fldsh[i, 1] * Game_StageInit.fldw + j + Game_StageInit.fldsh[i, 0]] = 1;
-                        gameObject = this.enpEB.EnemyBorn(-1, 96, (j + Game_StageInit.fldsh[i, 0]) * 16f + 8f, Game_StageInit.fldsh[i, 1] * 16f + 8f, false, 0f, 0f, null);
+                        this.enpEB.EnemyBorn(-1, 96, (j + Game_StageInit.fldsh[i, 0]) * 16f + 8f, Game_StageInit.fldsh[i, 1] * 16f + 8f, false, 0f, 0f, null);
                     }
                 }
             }
@@ -258,7 +256,7 @@ public class Game_FieldScrl : MonoBehaviour
                         this.mainBGP.SetChip(Game_StageInit.fldsh[i, 0], -j + Game_StageInit.fldsh[i, 1], 6, 1f, 1f, 1f);
                         Game_StageInit.fld[(-j + Game_StageInit.fldsh[i, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh[i, 0]] = 6;
                         Game_StageInit.fldhit[(-j + Game_StageInit.fldsh[i, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh[i, 0]] = 1;
-                        gameObject = this.enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i, 0] * 16f + 8f, (-j + Game_StageInit.fldsh[i, 1]) * 16f + 8f, false, 0f, 0f, null);
+                        this.enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i, 0] * 16f + 8f, (-j + Game_StageInit.fldsh[i, 1]) * 16f + 8f, false, 0f, 0f, null);
                     }
                 }
             }
@@ -272,7 +270,7 @@ public class Game_FieldScrl : MonoBehaviour
                         this.mainBGP.SetChip(j + Game_StageInit.fldsh[i, 0], Game_StageInit.fldsh[i, 1], 5, 1f, 1f, 1f);
                         Game_StageInit.fld[Game_StageInit.fldsh[i, 1] * Game_StageInit.fldw + j + Game_StageInit.fldsh[i, 0]] = 5;
                         Game_StageInit.fldhit[Game_StageInit.fldsh[i, 1] * Game_StageInit.fldw + j + Game_StageInit.fldsh[i, 0]] = 1;
-                        gameObject = this.enpEB.EnemyBorn(-1, 96, (j + Game_StageInit.fldsh[i, 0]) * 16f + 8f, Game_StageInit.fldsh[i, 1] * 16f + 8f, false, 0f, 0f, null);
+                        this.enpEB.EnemyBorn(-1, 96, (j + Game_StageInit.fldsh[i, 0]) * 16f + 8f, Game_StageInit.fldsh[i, 1] * 16f + 8f, false, 0f, 0f, null);
                     }
                 }
             }
@@ -286,7 +284,7 @@ public class Game_FieldScrl : MonoBehaviour
                         this.mainBGP.SetChip(Game_StageInit.fldsh[i, 0], -j + Game_StageInit.fldsh[i, 1], 6, 1f, 1f, 1f);
                         Game_StageInit.fld[(-j + Game_StageInit.fldsh[i, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh[i, 0]] = 6;
                         Game_StageInit.fldhit[(-j + Game_StageInit.fldsh[i, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh[i, 0]] = 1;
-                        gameObject = this.enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i, 0] * 16f + 8f, (-j + Game_StageInit.fldsh[i, 1]) * 16f + 8f, false, 0f, 0f, null);
+                        this.enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i, 0] * 16f + 8f, (-j + Game_StageInit.fldsh[i, 1]) * 16f + 8f, false, 0f, 0f, null);
                     }
                 }
             }
@@ -300,7 +298,7 @@ public class Game_FieldScrl : MonoBehaviour
                         this.mainBGP.SetChip(j + Game_StageInit.fldsh[i, 0], Game_StageInit.fldsh[i, 1], 0, 1f, 1f, 1f);
                         Game_StageInit.fld[Game_StageInit.fldsh[i, 1] * Game_StageInit.fldw + j + Game_StageInit.fldsh[i, 0]] = 0;
                         Game_StageInit.fldhit[Game_StageInit.fldsh[i, 1] * Game_StageInit.fldw + j + Game_StageInit.fldsh[i, 0]] = 0;
-                        gameObject = this.enpEB.EnemyBorn(-1, 96, (j + Game_StageInit.fldsh[i, 0]) * 16f + 8f, Game_StageInit.fldsh[i, 1] * 16f + 8f, false, 0f, 0f, null);
+                        this.enpEB.EnemyBorn(-1, 96, (j + Game_StageInit.fldsh[i, 0]) * 16f + 8f, Game_StageInit.fldsh[i, 1] * 16f + 8f, false, 0f, 0f, null);
                     }
                 }
             }
@@ -312,7 +310,7 @@ public class Game_FieldScrl : MonoBehaviour
                     this.mainBGP.SetChip(Game_StageInit.fldsh[i, 0], -j + Game_StageInit.fldsh[i, 1], 0, 1f, 1f, 1f);
                     Game_StageInit.fld[(-j + Game_StageInit.fldsh[i, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh[i, 0]] = 0;
                     Game_StageInit.fldhit[(-j + Game_StageInit.fldsh[i, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh[i, 0]] = 0;
-                    gameObject = this.enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i, 0] * 16f + 8f, (-j + Game_StageInit.fldsh[i, 1]) * 16f + 8f, false, 0f, 0f, null);
+                    this.enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i, 0] * 16f + 8f, (-j + Game_StageInit.fldsh[i, 1]) * 16f + 8f, false, 0f, 0f, null);
                 }
             }
         }

@@ -363,29 +363,28 @@ public class Game_MyCtrl : MonoBehaviour {
                             } else {
                                 yb = 0;
                             }
-                            GameObject ob;
                             switch(mychr) {
                                 //swordman
                                 case 0:
                                 soundM.sePlay(7, 0.75f);
                                 if(myh == 1) {
                                     if(myatch < 30) {
-                                        ob = enpEB.EnemyBorn(-1, 59, myx + 12, myy - 3 - yb * 6, false, 0, 1, null);
+                                        enpEB.EnemyBorn(-1, 59, myx + 12, myy - 3 - yb * 6, false, 0, 1, null);
                                     } else {
                                         if(myatch < 90) {
-                                            ob = enpEB.EnemyBorn(-1, 60, myx + 12, myy - 3 - yb * 6, false, 0, 1, null);
+                                            enpEB.EnemyBorn(-1, 60, myx + 12, myy - 3 - yb * 6, false, 0, 1, null);
                                         } else {
-                                            ob = enpEB.EnemyBorn(-1, 61, myx + 12, myy - 3 - yb * 6, false, 0, 1, null);
+                                            enpEB.EnemyBorn(-1, 61, myx + 12, myy - 3 - yb * 6, false, 0, 1, null);
                                         }
                                     }
                                 } else {
                                     if(myatch < 30) {
-                                        ob = enpEB.EnemyBorn(-1, 59, myx - 12, myy - 3 - yb * 6, false, 1, 1, null);
+                                        enpEB.EnemyBorn(-1, 59, myx - 12, myy - 3 - yb * 6, false, 1, 1, null);
                                     } else {
                                         if(myatch < 90) {
-                                            ob = enpEB.EnemyBorn(-1, 60, myx - 12, myy - 3 - yb * 6, false, 1, 1, null);
+                                            enpEB.EnemyBorn(-1, 60, myx - 12, myy - 3 - yb * 6, false, 1, 1, null);
                                         } else {
-                                            ob = enpEB.EnemyBorn(-1, 61, myx - 12, myy - 3 - yb * 6, false, 1, 1, null);
+                                            enpEB.EnemyBorn(-1, 61, myx - 12, myy - 3 - yb * 6, false, 1, 1, null);
                                         }
                                     }
                                 }
@@ -401,57 +400,57 @@ public class Game_MyCtrl : MonoBehaviour {
                                 }
                                 switch(myath) {
                                     case 0:
-                                    ob = enpEB.EnemyBorn(-1, 63, myx, myy + 10 - yb * 8, false, 7, 1, null);
+                                    enpEB.EnemyBorn(-1, 63, myx, myy + 10 - yb * 8, false, 7, 1, null);
                                     if(Game_WarpJudge.wpnp[1]) {
-                                        ob = enpEB.EnemyBorn(-1, 63, myx, myy + 10 - yb * 8, false, 6, 1, null);
-                                        ob = enpEB.EnemyBorn(-1, 63, myx, myy + 10 - yb * 8, false, 8, 1, null);
+                                        enpEB.EnemyBorn(-1, 63, myx, myy + 10 - yb * 8, false, 6, 1, null);
+                                        enpEB.EnemyBorn(-1, 63, myx, myy + 10 - yb * 8, false, 8, 1, null);
                                     }
                                     break;
 
                                     case 1:
                                     if(myh == 1) {
-                                        ob = enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 5, 1, null);
+                                        enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 5, 1, null);
                                         if(Game_WarpJudge.wpnp[1]) {
-                                            ob = enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 4, 1, null);
-                                            ob = enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 6, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 4, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 6, 1, null);
                                         }
                                     } else {
-                                        ob = enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 9, 1, null);
+                                        enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 9, 1, null);
                                         if(Game_WarpJudge.wpnp[1]) {
-                                            ob = enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 8, 1, null);
-                                            ob = enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 10, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 8, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 10, 1, null);
                                         }
                                     }
                                     break;
 
                                     case 2:
                                     if(myh == 1) {
-                                        ob = enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 3, 1, null);
+                                        enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 3, 1, null);
                                         if(Game_WarpJudge.wpnp[1]) {
-                                            ob = enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 2, 1, null);
-                                            ob = enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 4, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 2, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 4, 1, null);
                                         }
                                     } else {
-                                        ob = enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 11, 1, null);
+                                        enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 11, 1, null);
                                         if(Game_WarpJudge.wpnp[1]) {
-                                            ob = enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 10, 1, null);
-                                            ob = enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 12, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 10, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 12, 1, null);
                                         }
                                     }
                                     break;
 
                                     case 3:
                                     if(myh == 1) {
-                                        ob = enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 1, 1, null);
+                                        enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 1, 1, null);
                                         if(Game_WarpJudge.wpnp[1]) {
-                                            ob = enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 0, 1, null);
-                                            ob = enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 2, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 0, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx + 10, myy - 3 - yb * 6, false, 2, 1, null);
                                         }
                                     } else {
-                                        ob = enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 13, 1, null);
+                                        enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 13, 1, null);
                                         if(Game_WarpJudge.wpnp[1]) {
-                                            ob = enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 12, 1, null);
-                                            ob = enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 14, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 12, 1, null);
+                                            enpEB.EnemyBorn(-1, 63, myx - 10, myy - 3 - yb * 6, false, 14, 1, null);
                                         }
                                     }
                                     break;
@@ -462,14 +461,14 @@ public class Game_MyCtrl : MonoBehaviour {
                                 case 2:
                                 soundM.sePlay(10, 0.75f);
                                 if(myh == 1) {
-                                    ob = enpEB.EnemyBorn(-1, 65, myx + 22, myy + 1 - yb * 6, false, 0, 1, null);
+                                    enpEB.EnemyBorn(-1, 65, myx + 22, myy + 1 - yb * 6, false, 0, 1, null);
                                     if(Game_WarpJudge.wpnp[2]) {
-                                        ob = enpEB.EnemyBorn(-1, 66, myx + 14, myy - 3 - yb * 6, false, 0, 1, null);
+                                        enpEB.EnemyBorn(-1, 66, myx + 14, myy - 3 - yb * 6, false, 0, 1, null);
                                     }
                                 } else {
-                                    ob = enpEB.EnemyBorn(-1, 65, myx - 22, myy + 1 - yb * 6, false, 1, 1, null);
+                                    enpEB.EnemyBorn(-1, 65, myx - 22, myy + 1 - yb * 6, false, 1, 1, null);
                                     if(Game_WarpJudge.wpnp[2]) {
-                                        ob = enpEB.EnemyBorn(-1, 66, myx - 14, myy - 3 - yb * 6, false, 1, 1, null);
+                                        enpEB.EnemyBorn(-1, 66, myx - 14, myy - 3 - yb * 6, false, 1, 1, null);
                                     }
                                 }
                                 break;
@@ -479,16 +478,16 @@ public class Game_MyCtrl : MonoBehaviour {
                                 soundM.sePlay(7, 0.75f);
                                 myatcn++;
                                 if(myh == 1) {
-                                    ob = enpEB.EnemyBorn(-1, 68, myx + 10, myy - 3 - yb * 6, false, 0, 1, null);
+                                    enpEB.EnemyBorn(-1, 68, myx + 10, myy - 3 - yb * 6, false, 0, 1, null);
                                 } else {
-                                    ob = enpEB.EnemyBorn(-1, 68, myx - 10, myy - 3 - yb * 6, false, 1, 1, null);
+                                    enpEB.EnemyBorn(-1, 68, myx - 10, myy - 3 - yb * 6, false, 1, 1, null);
                                 }
                                 break;
 
                                 //woodcutter
                                 case 4:
                                 soundM.sePlay(9, 0.75f);
-                                ob = enpEB.EnemyBorn(-1, 69, myx, myy - 4, false, 0, 1, null);
+                                enpEB.EnemyBorn(-1, 69, myx, myy - 4, false, 0, 1, null);
                                 break;
                             }
                             myatch = 0;
@@ -529,15 +528,14 @@ public class Game_MyCtrl : MonoBehaviour {
                                     } else {
                                         yb = 0;
                                     }
-                                    GameObject ob;
                                     switch(mychr) {
                                         //swordman
                                         case 0:
                                         soundM.sePlay(8, 0.75f);
                                         if(myh == 1) {
-                                            ob = enpEB.EnemyBorn(-1, 62, myx + 18, myy - 3 - yb * 6, false, 0, 1, null);
+                                            enpEB.EnemyBorn(-1, 62, myx + 18, myy - 3 - yb * 6, false, 0, 1, null);
                                         } else {
-                                            ob = enpEB.EnemyBorn(-1, 62, myx - 18, myy - 3 - yb * 6, false, 1, 1, null);
+                                            enpEB.EnemyBorn(-1, 62, myx - 18, myy - 3 - yb * 6, false, 1, 1, null);
                                         }
                                         break;
 
@@ -547,30 +545,30 @@ public class Game_MyCtrl : MonoBehaviour {
                                         myatcn++;
                                         switch(myath) {
                                             case 0:
-                                            ob = enpEB.EnemyBorn(-1, 64, myx, myy + 18 - yb * 8, false, 7, 1, null);
+                                            enpEB.EnemyBorn(-1, 64, myx, myy + 18 - yb * 8, false, 7, 1, null);
                                             break;
 
                                             case 1:
                                             if(myh == 1) {
-                                                ob = enpEB.EnemyBorn(-1, 64, myx + 18, myy - 3 - yb * 6, false, 5, 1, null);
+                                                enpEB.EnemyBorn(-1, 64, myx + 18, myy - 3 - yb * 6, false, 5, 1, null);
                                             } else {
-                                                ob = enpEB.EnemyBorn(-1, 64, myx - 18, myy - 3 - yb * 6, false, 9, 1, null);
+                                                enpEB.EnemyBorn(-1, 64, myx - 18, myy - 3 - yb * 6, false, 9, 1, null);
                                             }
                                             break;
 
                                             case 2:
                                             if(myh == 1) {
-                                                ob = enpEB.EnemyBorn(-1, 64, myx + 18, myy - 3 - yb * 6, false, 3, 1, null);
+                                                enpEB.EnemyBorn(-1, 64, myx + 18, myy - 3 - yb * 6, false, 3, 1, null);
                                             } else {
-                                                ob = enpEB.EnemyBorn(-1, 64, myx - 18, myy - 3 - yb * 6, false, 11, 1, null);
+                                                enpEB.EnemyBorn(-1, 64, myx - 18, myy - 3 - yb * 6, false, 11, 1, null);
                                             }
                                             break;
 
                                             case 3:
                                             if(myh == 1) {
-                                                ob = enpEB.EnemyBorn(-1, 64, myx + 18, myy - 3 - yb * 6, false, 1, 1, null);
+                                                enpEB.EnemyBorn(-1, 64, myx + 18, myy - 3 - yb * 6, false, 1, 1, null);
                                             } else {
-                                                ob = enpEB.EnemyBorn(-1, 64, myx - 18, myy - 3 - yb * 6, false, 13, 1, null);
+                                                enpEB.EnemyBorn(-1, 64, myx - 18, myy - 3 - yb * 6, false, 13, 1, null);
                                             }
                                             break;
                                         }
