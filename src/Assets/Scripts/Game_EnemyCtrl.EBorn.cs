@@ -20,7 +20,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	17:
 			enBC.offset = new Vector2 (0 , -2);
 			enBC.size   = new Vector2 (14, 18);
-			x			= x;
 			y			+= 4;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
@@ -29,7 +28,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	1:
 			enBC.offset = new Vector2 (  0,  0);
 			enBC.size   = new Vector2 (14,  6);
-			x			= x;
 			y			-= 4;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
@@ -49,7 +47,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	55:
 			enBC.offset = new Vector2 (0 , -4);
 			enBC.size   = new Vector2 (14, 22);
-			x			= x;
 			y			+= 8;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
@@ -63,8 +60,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	23:
 			enBC.offset = new Vector2 (  0,  0);
 			enBC.size   = new Vector2 ( 14, 14);
-			x			= x;
-			y			= y;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
 			break;
@@ -75,8 +70,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	56:
 			enBC.offset = new Vector2 (0 ,  0);
 			enBC.size   = new Vector2 (14, 22);
-			x			= x;
-			y			= y;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
 			break;
@@ -94,7 +87,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	15:
 			enBC.offset = new Vector2 ( 0,  0);
 			enBC.size   = new Vector2 (14, 22);
-			x			= x;
 			y			+= 4;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
@@ -103,7 +95,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	18:
 			enBC.offset = new Vector2 ( 0,  0);
 			enBC.size   = new Vector2 (14, 22);
-			x			= x;
 			y			+= 4;
 			enhitt[0]	= 1;
 			enhitt[1]	= 2;
@@ -112,7 +103,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	20:
 			enBC.offset = new Vector2 ( 0,  -4);
 			enBC.size   = new Vector2 (14, 14);
-			x			= x;
 			y			+= 4;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
@@ -122,14 +112,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			if	(Game_StageInit.fld[Mathf.FloorToInt(y/16)*Game_StageInit.fldw+Mathf.FloorToInt(x/16)] == 12) {
 				enBC.offset = new Vector2 ( 0, -24);
 				enBC.size   = new Vector2 (10, 46);
-				x			= x;
 				y			-= 4;
 				act0		= 1;
 			}
 			else if	(Game_StageInit.fld[Mathf.FloorToInt(y/16)*Game_StageInit.fldw+Mathf.FloorToInt(x/16)] == 10) {
 				enBC.offset = new Vector2 (0 ,  24);
 				enBC.size   = new Vector2 (10, 46);
-				x			= x;
 				y			+= 4;
 				act0		= 0;
 			}
@@ -137,14 +125,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				enBC.offset = new Vector2 ( -24,  0);
 				enBC.size   = new Vector2 (46, 10);
 				x			-= 4;
-				y			= y;
 				act0		= 3;
 			}
 			else {
 				enBC.offset = new Vector2 ( 24,  0);
 				enBC.size   = new Vector2 (46, 10);
 				x			+= 4;
-				y			= y;
 				act0		= 2;
 			}
 			transform.localScale = new Vector3 (0.01f, 0, this.transform.localScale.z);
@@ -161,8 +147,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			}
 			enBC.offset = new Vector2 ( 0,  0);
 			enBC.size   = new Vector2 ( 0,  0);
-			x			= x;
-			y			= y;
 			enhitt[0]	= 0;
 			enhitt[1]	= 0;
 			break;
@@ -191,8 +175,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	39:
 			enBC.offset = new Vector2 ( 0,  0);
 			enBC.size   = new Vector2 ( 6,  6);
-			x			= x;
-			y			= y;
 			enhitt[0]	= 1;
 			enhitt[1]	= 0;
 			break;
@@ -201,8 +183,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	43:
 			enBC.offset = new Vector2 ( 0,  0);
 			enBC.size   = new Vector2 ( 14,  14);
-			x			= x;
-			y			= y;
 			enhitt[0]	= 1;
 			enhitt[1]	= 0;
 			break;
@@ -211,8 +191,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	42:
 			enBC.offset = new Vector2 (  0,  0);
 			enBC.size   = new Vector2 (  6, 14);
-			x			= x;
-			y			= y;
 			enhitt[0]	= 1;
 			enhitt[1]	= 0;
 			break;
@@ -246,8 +224,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				enSR.color = new Color(0.85f, 0.4f,  0.55f);
 			else if	(Game_WarpJudge.stage == 12)
 				enSR.color = new Color(0.6f,  0.6f,  0.6f);
-			x			= x;
-			y			= y;
 			enhitt[0]	= 1;
 			enhitt[1]	= 0;
 			break;
@@ -255,7 +231,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	47:
 			enBC.offset = new Vector2 (  0,  -10);
 			enBC.size   = new Vector2 ( 22,   42);
-			x			= x;
 			y			+= 24;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
@@ -264,7 +239,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	48:
 			enBC.offset = new Vector2 (  0,  -14);
 			enBC.size   = new Vector2 ( 46,   40);
-			x			= x;
 			y			+= 32;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
@@ -282,8 +256,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	54:
 			enBC.offset = new Vector2 (  0, 0);
 			enBC.size   = new Vector2 (  46,  54);
-			x			= x;
-			y			= y;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
 			break;
@@ -292,7 +264,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case	58:
 			enBC.offset = new Vector2 ( 0,  0);
 			enBC.size   = new Vector2 (38, 30);
-			x			= x;
 			y			-= 4;
 			enhitt[0]	= 1;
 			enhitt[1]	= 1;
