@@ -24,7 +24,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		}
 		enSR.sprite=Boss10_Chr[anic];
 		if (!endie){
-			float kp;
+			float rad;
 			switch ((int)ena[1]){
 			case 0:
 				ena[2]--;
@@ -38,9 +38,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					}else{
 						ena[1]=2;
 						ena[2]=Random.Range(0,10)*5+105;
-						kp=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
-						encvx=Mathf.Cos(kp)*135/60;
-						encvy=Mathf.Sin(kp)*135/60;
+						rad=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
+						encvx=Mathf.Cos(rad)*135/60;
+						encvy=Mathf.Sin(rad)*135/60;
 						eng=false;
 					}
 				}
@@ -70,9 +70,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					}else{
 						ena[1]=2;
 						ena[2]=Random.Range(0,10)*5+105;
-						kp=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
-						encvx=Mathf.Cos(kp)*90/60;
-						encvy=Mathf.Sin(kp)*90/60;
+						rad=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
+						encvx=Mathf.Cos(rad)*90/60;
+						encvy=Mathf.Sin(rad)*90/60;
 						eng=false;
 					}
 				}
@@ -94,9 +94,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					ena[2]--;
 				}
 				if (ena[2]==46){
-					kp=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
-					encvx=-Mathf.Cos(kp)*60/60*1f;
-					encvy=-Mathf.Sin(kp)*60/60*1f;
+					rad=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
+					encvx=-Mathf.Cos(rad)*60/60*1f;
+					encvy=-Mathf.Sin(rad)*60/60*1f;
 				}else if (ena[2]==1){
 					soundM.sePlay(28,0.75f);
 					encvx=-encvx*7;

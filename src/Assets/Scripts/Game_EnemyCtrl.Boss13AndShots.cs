@@ -171,9 +171,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 								case 3: //(1+n)秒の間0.125秒ごとにパーが5°ずれている状態で60度間隔で6回放つ、一体一回。
 										ena[2]--;
 										if(ena[2]%30==29) { //発射前に照準合わせ
-												float temp0=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx)*180/Mathf.PI;
-												temp0=Mathf.RoundToInt(temp0+360)%360;
-												ena[3]=temp0;
+												float deg=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx)*180/Mathf.PI;
+												deg=Mathf.RoundToInt(deg+360)%360;
+												ena[3]=deg;
 										}
 										if(ena[2]%5==4 && ena[2]%30>9) {
 												soundM.sePlay(34,0.75f); //レーザー系
@@ -220,9 +220,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 																encvy=0.0f;
 																ena[2]--;
 																if(ena[1]==10) {
-																		float temp0=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx)*180/Mathf.PI;
-																		temp0=Mathf.RoundToInt(temp0+360)%360;
-																		ena[3]=temp0;
+																		float deg=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx)*180/Mathf.PI;
+																		deg=Mathf.RoundToInt(deg+360)%360;
+																		ena[3]=deg;
 																}
 														}
 												}
@@ -494,13 +494,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				if(!endie) {
 				
 						if(ent>=(enn-63)*5+10 || ena[0]==16.0f) {
-								float temp0=Mathf.Atan2(Game_MyCtrl.myy-3-eny,Game_MyCtrl.myx-enx);
+								float rad=Mathf.Atan2(Game_MyCtrl.myy-3-eny,Game_MyCtrl.myx-enx);
 								if(enn==63) {
-										encvx=Mathf.Cos(temp0)*6.0f;
-										encvy=Mathf.Sin(temp0)*6.0f;
+										encvx=Mathf.Cos(rad)*6.0f;
+										encvy=Mathf.Sin(rad)*6.0f;
 								} else {
-										encvx=Mathf.Cos(temp0)*9.0f;
-										encvy=Mathf.Sin(temp0)*9.0f;
+										encvx=Mathf.Cos(rad)*9.0f;
+										encvy=Mathf.Sin(rad)*9.0f;
 								}
 						}
 						envx+=encvx;
@@ -808,9 +808,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				//初期化
 				if(ent==0) {
 						enlife=0.5f; //すべての物の射程を半分にする。
-						float temp0=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
-						encvx=Mathf.Cos(temp0)*3.5f;
-						encvy=Mathf.Sin(temp0)*3.5f;
+						float rad=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
+						encvx=Mathf.Cos(rad)*3.5f;
+						encvy=Mathf.Sin(rad)*3.5f;
 				}
 				envx=0.0f;
 				envy=0.0f;

@@ -479,14 +479,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				ena[2] -= 360f;
 			}
-			float num = ena[0] + Mathf.Cos(ena[2] * 0.017453292f) * 32f;
-			float num2 = ena[1] + Mathf.Sin(ena[2] * 0.017453292f) * -32f;
-			encvx = num - enx;
-			encvy = num2 - eny;
+			float nx = ena[0] + Mathf.Cos(ena[2] * Mathf.Deg2Rad) * 32f;
+			float ny = ena[1] + Mathf.Sin(ena[2] * Mathf.Deg2Rad) * -32f;
+			encvx = nx - enx;
+			encvy = ny - eny;
 			envx = encvx;
 			envy = encvy;
-			enx = num;
-			eny = num2;
+			enx = nx;
+			eny = ny;
 		}
 	}
 
@@ -502,7 +502,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		}
 		envx = 0f;
 		envy = 0f;
-		float num;
+		float rnd;
 		switch ((int)ena[1])
 		{
 		case 0:
@@ -567,12 +567,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		case 2:
 			if (ena[2] == 0f)
 			{
-				num = UnityEngine.Random.value;
-				if (num < 0.05f)
+				rnd = UnityEngine.Random.value;
+				if (rnd < 0.05f)
 				{
 					ena[2] = 30f;
 				}
-				else if (num < 0.08)
+				else if (rnd < 0.08)
 				{
 					ena[1] = (ena[1] + 1f) % 4f;
 					ena[2] = 0f;
@@ -1005,7 +1005,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		}
 		envx = 0f;
 		envy = 0f;
-		float num;
+		float rad;
 		switch ((int)ena[1])
 		{
 		case 0:
@@ -1057,9 +1057,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				soundM.sePlay(28, 0.75f);
 				ena[1] = 1f;
-				num = Mathf.Atan2(Game_MyCtrl.myy - 4f - eny, Game_MyCtrl.myx - enx);
-				encvx = Mathf.Cos(num) * 3.75f;
-				encvy = Mathf.Sin(num) * 3.75f;
+				rad = Mathf.Atan2(Game_MyCtrl.myy - 4f - eny, Game_MyCtrl.myx - enx);
+				encvx = Mathf.Cos(rad) * 3.75f;
+				encvy = Mathf.Sin(rad) * 3.75f;
 				eng = true;
 			}
 			return;
@@ -1109,7 +1109,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			}
 			else if (ena[2] == 0f)
 			{
-				ena[2] = (float)UnityEngine.Random.Range(0, 10) * 6f + 75f;
+				ena[2] = UnityEngine.Random.Range(0, 10) * 6f + 75f;
 			}
 			encvy -= 0.25f;
 			if (encvy < -6.5f)
@@ -1273,7 +1273,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			else if (ena[2] == 0f)
 			{
 				ena[1] = 0f;
-				ena[2] = (float)UnityEngine.Random.Range(0, 10) * 6f + 75f;
+				ena[2] = UnityEngine.Random.Range(0, 10) * 6f + 75f;
 				encvx = Mathf.Sign(Game_MyCtrl.myx - enx) * 1.25f;
 				encvy = 0f;
 			}
@@ -1393,7 +1393,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			else if (ena[2] == 0f)
 			{
 				ena[1] = 0f;
-				ena[2] = (float)UnityEngine.Random.Range(0, 16) * 5f + 40f;
+				ena[2] = UnityEngine.Random.Range(0, 16) * 5f + 40f;
 			}
 		}
 		else if (ena[2] > 174f)
@@ -1411,7 +1411,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		else if (ena[2] == 0f)
 		{
 			ena[1] = 0f;
-			ena[2] = (float)UnityEngine.Random.Range(0, 16) * 5f + 40f;
+			ena[2] = UnityEngine.Random.Range(0, 16) * 5f + 40f;
 		}
 	}
 }

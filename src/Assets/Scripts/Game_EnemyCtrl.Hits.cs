@@ -5,8 +5,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
   void OnTriggerStay2D(Collider2D col)
   {
     int vh;
-    float ljl=0;
-    bool uf=false;
+    float minusl=0;
+    bool spcf=false;
 
     if (col.gameObject == null)
       return;
@@ -323,66 +323,66 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                   soundM.sePlay (35, 0.75f);
                   if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 59)
                   {
-                    ljl = Game_WarpJudge.atkup * 0.1f + 0.75f;
-                    uf = false;
+                    minusl = Game_WarpJudge.atkup * 0.1f + 0.75f;
+                    spcf = false;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 60)
                   {
-                    ljl = Game_WarpJudge.atkup * 0.1f + 1;
-                    uf = false;
+                    minusl = Game_WarpJudge.atkup * 0.1f + 1;
+                    spcf = false;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 61)
                   {
-                    ljl = Game_WarpJudge.atkup * 0.1f + 1.25f;
-                    uf = false;
+                    minusl = Game_WarpJudge.atkup * 0.1f + 1.25f;
+                    spcf = false;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 62)
                   {
                     if ((45 <= enn && enn < 59) || enn == 87)
-                      ljl = 5;
+                      minusl = 5;
                     else
-                      ljl = 128;
-                    uf = true;
+                      minusl = 128;
+                    spcf = true;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 63)
                   {
-                    ljl = Game_WarpJudge.atkup * 0.1f + 0.875f;
-                    uf = false;
+                    minusl = Game_WarpJudge.atkup * 0.1f + 0.875f;
+                    spcf = false;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 64)
                   {
                     if ((45 <= enn && enn < 59) || enn == 87)
-                      ljl = 5;
+                      minusl = 5;
                     else
-                      ljl = 128;
-                    uf = true;
+                      minusl = 128;
+                    spcf = true;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 65 || col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 66)
                   {
-                    ljl = Game_WarpJudge.atkup * 0.1f + 1;
-                    uf = false;
+                    minusl = Game_WarpJudge.atkup * 0.1f + 1;
+                    spcf = false;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 67)
                   {
                     if ((45 <= enn && enn < 59) || enn == 87)
-                      ljl = 5;
+                      minusl = 5;
                     else
-                      ljl = 128;
-                    uf = true;
+                      minusl = 128;
+                    spcf = true;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 68 || (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 97 && col.gameObject.GetComponent<Game_EnemyCtrl> ().GetAct (0) < 2f))
                   {
-                    ljl = Game_WarpJudge.atkup * 0.1f + 1.125f;
-                    uf = false;
+                    minusl = Game_WarpJudge.atkup * 0.1f + 1.125f;
+                    spcf = false;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 97 && col.gameObject.GetComponent<Game_EnemyCtrl> ().GetAct (0) >= 2f)
                   {
                     if ((45 <= enn && enn < 59) || enn == 87)
-                      ljl = 5;
+                      minusl = 5;
                     else
-                      ljl = 128;
-                    uf = true;
+                      minusl = 128;
+                    spcf = true;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 69)
                   {
-                    ljl = Game_WarpJudge.atkup * 0.1f + 1;
-                    uf = false;
+                    minusl = Game_WarpJudge.atkup * 0.1f + 1;
+                    spcf = false;
                   } else if (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 93)
                   {
-                    ljl = Game_WarpJudge.atkup * 0.1f + 2.5f;
-                    uf = false;
+                    minusl = Game_WarpJudge.atkup * 0.1f + 2.5f;
+                    spcf = false;
                   }
-                  DamageEnemy (col, ljl, uf);
+                  DamageEnemy (col, minusl, spcf);
                 }
 
                 if (59 <= col.gameObject.GetComponent<Game_EnemyCtrl> ().enn && col.gameObject.GetComponent<Game_EnemyCtrl> ().enn < 62 || (col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 66) || col.gameObject.GetComponent<Game_EnemyCtrl> ().enn == 93)
@@ -428,7 +428,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 
         if (enn == 54)
         {
-          transform.localScale = new Vector3 (((1f - (float)enlife / 32f) + 1) * 0.01f, ((1f - (float)enlife / 32f) + 1) * 0.01f, transform.localScale.z);
+          transform.localScale = new Vector3 (((1f - enlife / 32f) + 1) * 0.01f, ((1f - enlife / 32f) + 1) * 0.01f, transform.localScale.z);
           ena [1] = Random.Range (0, 3) + 4;
           if (ena [1] == 5)
             ena [2] = 77;
@@ -455,8 +455,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
             py = 0;
             w = 30;
             h = 14;
-            enBC.offset = new Vector2 ((float)px, (float)py);
-            enBC.size = new Vector2 ((float)w, (float)h);
+            enBC.offset = new Vector2 (px, py);
+            enBC.size = new Vector2 (w, h);
           } else
           {
             ena [1] = 2;

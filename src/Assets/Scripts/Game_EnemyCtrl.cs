@@ -149,7 +149,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 		envx=0.0f;
 		envy=0.0f;
 		anit=(anit+1)%30;
-			anic=Mathf.FloorToInt((float)(anit/15));
+			anic=Mathf.FloorToInt(anit/15);
 		enSR.sprite=Wakannai_Chr[anic];
 		if(0<=encvx){
 			enSR.flipX=false;
@@ -184,7 +184,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 		envx=0.0f;
 		envy=0.0f;
 		anit=(anit+1)%10;
-			anic=Mathf.FloorToInt((float)(anit/5));
+			anic=Mathf.FloorToInt(anit/5);
 		enSR.sprite=Slidem_Chr[anic];
 		if(0<=encvx){
 			enSR.flipX=false;
@@ -266,7 +266,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 		envx=0f;
 		envy=0f;
 		anit=(anit+1)%10;
-		anic=Mathf.FloorToInt((float)(anit/5));
+		anic=Mathf.FloorToInt(anit/5);
 		enSR.sprite=JienF_Chr[anic];
 		if(0<=encvx){
 			enSR.flipX=false;
@@ -471,7 +471,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 		switch((int)ena[1]){
 			case 0:
 				anit=(anit+1)%30;
-				anic=Mathf.FloorToInt((float)(anit/15));
+				anic=Mathf.FloorToInt(anit/15);
 				enSR.sprite=Wakatte_Chr[anic];
 				if(0<=encvx){
 					enSR.flipX=false;
@@ -484,7 +484,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 			case 1:
 				if(ena[2]>10.0f){
 					anit=(anit+1)%10;
-					anic=Mathf.FloorToInt((float)(anit/5))+2;
+					anic=Mathf.FloorToInt(anit/5)+2;
 				}else if(ena[2]>5.0f)anic=4;
 				else anic=5;
 				enSR.sprite=Wakatte_Chr[anic];
@@ -609,7 +609,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 		envx=0.0f;
 		envy=0.0f;
 		anit=(anit+1)%10;
-		anic=Mathf.FloorToInt((float)(anit/5));
+		anic=Mathf.FloorToInt(anit/5);
 		enSR.sprite=Gomeifuku_Chr[anic];
 			enSR.flipX=false;
 			enSR.flipY=false;

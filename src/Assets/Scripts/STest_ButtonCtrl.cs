@@ -47,7 +47,7 @@ void Start() {
 void Update() {
   if(pbn==-1) {
     if(Input.GetMouseButtonDown(0)) {
-      tp = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+      tp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
       col = Physics2D.OverlapPoint(tp);
       if (col != null) {
         if(col.gameObject.tag=="Button_OK") {

@@ -12,7 +12,7 @@ public class StoryD_ButtonCtrl : MonoBehaviour
 	SoundManager soundM;
 	CSVReader csvCB = new CSVReader();
 	GameObject[] charaGO = new GameObject[9];
-	int quaqec, walkc;
+	int animc, walkc;
 
 	public Sprite[] chara_Chr;
 
@@ -201,7 +201,7 @@ public class StoryD_ButtonCtrl : MonoBehaviour
 		talkf[1] = false;
 		scenelf = false;
 
-		quaqec = -1;
+		animc = -1;
 
 		walkc = -1;
 
@@ -225,11 +225,11 @@ public class StoryD_ButtonCtrl : MonoBehaviour
 
 					if (talkn >= 2)
 					{
-						if (quaqec <= 40)
+						if (animc <= 40)
 						{
-							quaqec++;
+							animc++;
 							charaGO[3].transform.position = new Vector3(charaGO[3].transform.position.x - 0.06f, charaGO[3].transform.position.y + 0.04f, 0.0f);
-							if (quaqec == 40)
+							if (animc == 40)
 							{
 								soundM.sePlay(13, 0.75f); // バキッ！
 								charaGO[1].GetComponent<SpriteRenderer>().sprite = chara_Chr[1];
@@ -247,12 +247,12 @@ public class StoryD_ButtonCtrl : MonoBehaviour
 
 				if (scenen == 2 || scenen == 4)
 				{
-					quaqec++;
-					if (quaqec >= 80)
+					animc++;
+					if (animc >= 80)
 					{
-						quaqec = 0;
+						animc = 0;
 					}
-					if (quaqec < 40)
+					if (animc < 40)
 					{
 						charaGO[4].transform.position = new Vector3(1.44f, charaGO[4].transform.position.y + 0.001f, 0.0f);
 					}
@@ -271,12 +271,12 @@ public class StoryD_ButtonCtrl : MonoBehaviour
 
 					if (2 <= talkn && talkn < 4)
 					{
-						quaqec++;
-						if (quaqec >= 20)
+						animc++;
+						if (animc >= 20)
 						{
-							quaqec = 0;
+							animc = 0;
 						}
-						if (quaqec < 10)
+						if (animc < 10)
 						{
 							charaGO[2].GetComponent<SpriteRenderer>().sprite = chara_Chr[26];
 						}
