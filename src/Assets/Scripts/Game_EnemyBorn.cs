@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class Game_EnemyBorn : MonoBehaviour
 {
-    private UnityEngine.GameObject enemyOB;
+    private GameObject enemyOB;
 
     private void Awake()
     {
-        this.enemyOB = UnityEngine.Resources.Load("Prefabs/Enemy") as UnityEngine.GameObject;
+        this.enemyOB = Resources.Load("Prefabs/Enemy") as GameObject;
     }
 
     //敵を1体EnemyParentの下に生成して初期化する
-    public UnityEngine.GameObject EnemyBorn(int id, int num, float x, float y, bool die = false, float act0 = 0f, float act1 = 0f, UnityEngine.GameObject parent = null)
+    public GameObject EnemyBorn(int id, int num, float x, float y, bool die = false, float act0 = 0f, float act1 = 0f, GameObject parent = null)
     {
-        UnityEngine.GameObject ob = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.enemyOB);
-        ob.transform.parent = base.transform;
+        GameObject ob = (GameObject)Object.Instantiate(this.enemyOB);
+        ob.transform.parent = transform;
         ob.GetComponent<Game_EnemyCtrl>().EBorn(id, num, x, y, die, act0, act1, parent);
         return ob;
     }
@@ -21,10 +21,10 @@ public class Game_EnemyBorn : MonoBehaviour
     //ナイトの必殺技：画面内の敵すべてに衝撃を与える
     public void ClashEnemys()
     {
-        for (int i = 0; i < base.transform.childCount; i++)
+        for (int i = 0; i < transform.childCount; i++)
         {
-            Game_EnemyCtrl enemyEC = base.transform.GetChild(i).gameObject.GetComponent<Game_EnemyCtrl>();
-            UnityEngine.Vector3 pos = enemyEC.GetPos();
+            Game_EnemyCtrl enemyEC = transform.GetChild(i).gameObject.GetComponent<Game_EnemyCtrl>();
+            Vector3 pos = enemyEC.GetPos();
             if (enemyEC.GetHitT(1) != 0 && !enemyEC.GetDie() && 0f <= pos.x - Game_FieldScrl.scrx && pos.x - Game_FieldScrl.scrx < 400f && 0f <= pos.y - Game_FieldScrl.scry && pos.y - Game_FieldScrl.scry < 240f)
             {
                 this.EnemyBorn(-1, 97, pos.x + enemyEC.GetCol(0), pos.y + enemyEC.GetCol(1), false, 2f, 1f, null);

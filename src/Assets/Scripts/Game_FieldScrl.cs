@@ -3,12 +3,12 @@ using UnityEngine;
 public class Game_FieldScrl : MonoBehaviour
 {
     private BGParent mainBGP;
-    public UnityEngine.Sprite[] Rain_Chr;
+    public Sprite[] Rain_Chr;
     public static int rainc;
-    private UnityEngine.Transform rainTR;
-    private UnityEngine.SpriteRenderer rainSR;
-    private UnityEngine.Transform lakeTR;
-    private UnityEngine.SpriteRenderer lakeSR;
+    private Transform rainTR;
+    private SpriteRenderer rainSR;
+    private Transform lakeTR;
+    private SpriteRenderer lakeSR;
 
     public static int scrx;
     public static int scry;
@@ -17,13 +17,13 @@ public class Game_FieldScrl : MonoBehaviour
 
     private void Awake()
     {
-        this.mainBGP = UnityEngine.GameObject.Find("BGParent_Main").GetComponent<BGParent>();
-        this.backBGP = UnityEngine.GameObject.Find("BGParent_Back").GetComponent<BGParent>();
-        this.rainTR = UnityEngine.GameObject.Find("Rain").transform;
-        this.rainSR = UnityEngine.GameObject.Find("Rain").GetComponent<UnityEngine.SpriteRenderer>();
-        this.lakeTR = UnityEngine.GameObject.Find("Lake").transform;
-        this.lakeSR = UnityEngine.GameObject.Find("Lake").GetComponent<UnityEngine.SpriteRenderer>();
-        this.enpEB = UnityEngine.GameObject.Find("EnemyParent").GetComponent<Game_EnemyBorn>();
+        this.mainBGP = GameObject.Find("BGParent_Main").GetComponent<BGParent>();
+        this.backBGP = GameObject.Find("BGParent_Back").GetComponent<BGParent>();
+        this.rainTR = GameObject.Find("Rain").transform;
+        this.rainSR = GameObject.Find("Rain").GetComponent<SpriteRenderer>();
+        this.lakeTR = GameObject.Find("Lake").transform;
+        this.lakeSR = GameObject.Find("Lake").GetComponent<SpriteRenderer>();
+        this.enpEB = GameObject.Find("EnemyParent").GetComponent<Game_EnemyBorn>();
     }
 
     private void Update()
@@ -42,43 +42,43 @@ public class Game_FieldScrl : MonoBehaviour
     public void BGScr(bool bornf)
     {
         int i;
-        int[] array = new int[2];
+        int[] scrborn = new int[2];
         while (true)
         {
-            array[0] = 0;
-            if (119f <= Game_MyCtrl.myy - Game_FieldScrl.scry && Game_MyCtrl.myy - Game_FieldScrl.scry < 121f)
+            scrborn[0] = 0;
+            if (119f <= Game_MyCtrl.myy - scry && Game_MyCtrl.myy - scry < 121f)
             {
                 break;
             }
-            if (Game_MyCtrl.myy - Game_FieldScrl.scry >= 121f && Game_StageInit.fldh * 16 - 241 < Game_FieldScrl.scry)
+            if (Game_MyCtrl.myy - scry >= 121f && Game_StageInit.fldh * 16 - 241 < scry)
             {
                 break;
             }
-            if (Game_MyCtrl.myy - Game_FieldScrl.scry < 119f && Game_FieldScrl.scry <= 0)
+            if (Game_MyCtrl.myy - scry < 119f && scry <= 0)
             {
                 break;
             }
-            if (Game_MyCtrl.myy - Game_FieldScrl.scry >= 121f)
+            if (Game_MyCtrl.myy - scry >= 121f)
             {
-                array[0]--;
-                Game_FieldScrl.scry++;
+                scrborn[0]--;
+                scry++;
             }
-            if (Game_MyCtrl.myy - Game_FieldScrl.scry < 119f)
+            if (Game_MyCtrl.myy - scry < 119f)
             {
-                array[0]++;
-                Game_FieldScrl.scry--;
+                scrborn[0]++;
+                scry--;
             }
             if (!bornf)
             {
-                if (array[0] < 0)
+                if (scrborn[0] < 0)
                 {
-                    array[1] = 320;
+                    scrborn[1] = 320;
                 }
                 else
                 {
-                    array[1] = -96;
+                    scrborn[1] = -96;
                 }
-                if (Game_FieldScrl.scry % 16 == 0)
+                if (scry % 16 == 0)
                 {
                     for (i = 0; i < Game_StageInit.fldenc; i++)
                     {
@@ -86,7 +86,7 @@ public class Game_FieldScrl : MonoBehaviour
                         {
                             continue;
                         }
-                        if (Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry == array[1] && -96 <= Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx && Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx <= 480 && 0 <= Game_StageInit.flden[i, 2] && !Game_StageInit.fldenf[i])
+                        if (Game_StageInit.flden[i, 1] * 16 - scry == scrborn[1] && -96 <= Game_StageInit.flden[i, 0] * 16 - scrx && Game_StageInit.flden[i, 0] * 16 - scrx <= 480 && 0 <= Game_StageInit.flden[i, 2] && !Game_StageInit.fldenf[i])
                         {
                             Game_StageInit.fldenf[i] = true;
                             this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 2], Game_StageInit.flden[i, 0] * 16f + 8f, Game_StageInit.flden[i, 1] * 16f + 8f, false, 0f, 0f, null);
@@ -97,40 +97,40 @@ public class Game_FieldScrl : MonoBehaviour
         }
         while (true)
         {
-            array[0] = 0;
-            if (199f <= Game_MyCtrl.myx - Game_FieldScrl.scrx && Game_MyCtrl.myx - Game_FieldScrl.scrx < 201f)
+            scrborn[0] = 0;
+            if (199f <= Game_MyCtrl.myx - scrx && Game_MyCtrl.myx - scrx < 201f)
             {
                 break;
             }
-            if (Game_MyCtrl.myx - Game_FieldScrl.scrx >= 201f && Game_StageInit.fldw * 16 - 401 < Game_FieldScrl.scrx)
+            if (Game_MyCtrl.myx - scrx >= 201f && Game_StageInit.fldw * 16 - 401 < scrx)
             {
                 break;
             }
-            if (Game_MyCtrl.myx - Game_FieldScrl.scrx < 199f && Game_FieldScrl.scrx <= 0)
+            if (Game_MyCtrl.myx - scrx < 199f && scrx <= 0)
             {
                 break;
             }
-            if (Game_MyCtrl.myx - Game_FieldScrl.scrx >= 201f)
+            if (Game_MyCtrl.myx - scrx >= 201f)
             {
-                array[0]--;
-                Game_FieldScrl.scrx++;
+                scrborn[0]--;
+                scrx++;
             }
-            if (Game_MyCtrl.myx - Game_FieldScrl.scrx < 199f)
+            if (Game_MyCtrl.myx - scrx < 199f)
             {
-                array[0]++;
-                Game_FieldScrl.scrx--;
+                scrborn[0]++;
+                scrx--;
             }
             if (!bornf)
             {
-                if (array[0] < 0)
+                if (scrborn[0] < 0)
                 {
-                    array[1] = 480;
+                    scrborn[1] = 480;
                 }
                 else
                 {
-                    array[1] = -96;
+                    scrborn[1] = -96;
                 }
-                if (Game_FieldScrl.scrx % 16 == 0)
+                if (scrx % 16 == 0)
                 {
                     for (i = 0; i < Game_StageInit.fldenc; i++)
                     {
@@ -138,7 +138,7 @@ public class Game_FieldScrl : MonoBehaviour
                         {
                             continue;
                         }
-                        if (Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx == array[1] && -96 <= Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry && Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry <= 320 && 0 <= Game_StageInit.flden[i, 2] && !Game_StageInit.fldenf[i])
+                        if (Game_StageInit.flden[i, 0] * 16 - scrx == scrborn[1] && -96 <= Game_StageInit.flden[i, 1] * 16 - scry && Game_StageInit.flden[i, 1] * 16 - scry <= 320 && 0 <= Game_StageInit.flden[i, 2] && !Game_StageInit.fldenf[i])
                         {
                             Game_StageInit.fldenf[i] = true;
                             this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 2], Game_StageInit.flden[i, 0] * 16f + 8f, Game_StageInit.flden[i, 1] * 16f + 8f, false, 0f, 0f, null);
@@ -155,47 +155,47 @@ public class Game_FieldScrl : MonoBehaviour
                 {
                     continue;
                 }
-                if (-96 <= Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry && Game_StageInit.flden[i, 1] * 16 - Game_FieldScrl.scry <= 320 && -96 <= Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx && Game_StageInit.flden[i, 0] * 16 - Game_FieldScrl.scrx <= 480 && 0 <= Game_StageInit.flden[i, 2] && !Game_StageInit.fldenf[i])
+                if (-96 <= Game_StageInit.flden[i, 1] * 16 - scry && Game_StageInit.flden[i, 1] * 16 - scry <= 320 && -96 <= Game_StageInit.flden[i, 0] * 16 - scrx && Game_StageInit.flden[i, 0] * 16 - scrx <= 480 && 0 <= Game_StageInit.flden[i, 2] && !Game_StageInit.fldenf[i])
                 {
                     Game_StageInit.fldenf[i] = true;
                     this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 2], Game_StageInit.flden[i, 0] * 16f + 8f, Game_StageInit.flden[i, 1] * 16f + 8f, false, 0f, 0f, null);
                 }
             }
         }
-        base.GetComponent<BGParent>().OfsBG(new UnityEngine.Vector3((-Game_FieldScrl.scrx - 200f) * 0.01f, (-Game_FieldScrl.scry - 120f) * 0.01f, 0f));
+        GetComponent<BGParent>().OfsBG(new Vector3((-scrx - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0f));
         switch (Game_StageInit.bbg)
         {
             case 0:
             case 1:
             case 2:
             case 6:
-                this.backBGP.GetComponent<BGParent>().OfsBG(new UnityEngine.Vector3((-(Game_FieldScrl.scrx - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scrx / 208)) * 13f * 16f) - 200f) * 0.01f, (-Game_FieldScrl.scry - 120f) * 0.01f, 0f));
+                this.backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 208) * 13f * 16f) - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0f));
                 break;
             case 3:
             case 4:
             case 10:
-                this.backBGP.GetComponent<BGParent>().OfsBG(new UnityEngine.Vector3((-(Game_FieldScrl.scrx - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scrx / 16)) * 16f) - 200f) * 0.01f, (-(Game_FieldScrl.scry - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scry / 16)) * 16f) - 120f) * 0.01f, 0f));
+                this.backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 16) * 16f) - 200f) * 0.01f, (-(scry - Mathf.Floor(scry / 16) * 16f) - 120f) * 0.01f, 0f));
                 break;
             case 5:
-                this.backBGP.GetComponent<BGParent>().OfsBG(new UnityEngine.Vector3((-(Game_FieldScrl.scrx - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scrx / 160)) * 10f * 16f) - 200f) * 0.01f, (-Game_FieldScrl.scry - 120f) * 0.01f, 0f));
+                this.backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 160) * 10f * 16f) - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0f));
                 break;
             case 7:
-                this.backBGP.GetComponent<BGParent>().OfsBG(new UnityEngine.Vector3((-(Game_FieldScrl.scrx - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scrx / 96)) * 6f * 16f) - 200f) * 0.01f, (-(Game_FieldScrl.scry - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scry / 80)) * 5f * 16f) - 120f) * 0.01f, 0f));
+                this.backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 96) * 6f * 16f) - 200f) * 0.01f, (-(scry - Mathf.Floor(scry / 80) * 5f * 16f) - 120f) * 0.01f, 0f));
                 break;
             case 8:
-                this.backBGP.GetComponent<BGParent>().OfsBG(new UnityEngine.Vector3((-(Game_FieldScrl.scrx - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scrx / 16)) * 16f) - 200f) * 0.01f, (-Game_FieldScrl.scry - 120f) * 0.01f, 0f));
+                this.backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 16) * 16f) - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0f));
                 break;
             case 9:
-                this.backBGP.GetComponent<BGParent>().OfsBG(new UnityEngine.Vector3((-(Game_FieldScrl.scrx - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scrx / 80)) * 5f * 16f) - 200f) * 0.01f, (-(Game_FieldScrl.scry - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scry / 80)) * 5f * 16f) - 120f) * 0.01f, 0f));
+                this.backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 80) * 5f * 16f) - 200f) * 0.01f, (-(scry - Mathf.Floor(scry / 80) * 5f * 16f) - 120f) * 0.01f, 0f));
                 break;
         }
-        this.rainTR.position = new UnityEngine.Vector3((-(Game_FieldScrl.scrx - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scrx / 16)) * 16f) - 200f) * 0.01f, (-(Game_FieldScrl.scry - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scry / 16)) * 16f) - 120f) * 0.01f, 0f);
-        this.lakeTR.position = new UnityEngine.Vector3((-(Game_FieldScrl.scrx - UnityEngine.Mathf.Floor((float)(Game_FieldScrl.scrx / 8)) * 8f) - 200f) * 0.01f, (UnityEngine.Mathf.Min(-Game_FieldScrl.scry + Game_StageInit.lakeh * 16, 248) - 120f) * 0.01f, 0f);
+        this.rainTR.position = new Vector3((-(scrx - Mathf.Floor(scrx / 16) * 16f) - 200f) * 0.01f, (-(scry - Mathf.Floor(scry / 16) * 16f) - 120f) * 0.01f, 0f);
+        this.lakeTR.position = new Vector3((-(scrx - Mathf.Floor(scrx / 8) * 8f) - 200f) * 0.01f, (Mathf.Min(-scry + Game_StageInit.lakeh * 16, 248) - 120f) * 0.01f, 0f);
     }
     public void RainA()
     {
-        Game_FieldScrl.rainc = (Game_FieldScrl.rainc + 1) % 24;
-        if (Game_FieldScrl.rainc % 4 == 0)
+        rainc = (rainc + 1) % 24;
+        if (rainc % 4 == 0)
         {
             switch (Game_StageInit.brain)
             {
@@ -203,10 +203,10 @@ public class Game_FieldScrl : MonoBehaviour
                     this.rainSR.sprite = this.Rain_Chr[0];
                     break;
                 case 1:
-                    this.rainSR.sprite = this.Rain_Chr[Game_FieldScrl.rainc % 12 / 4 + 1];
+                    this.rainSR.sprite = this.Rain_Chr[rainc % 12 / 4 + 1];
                     break;
                 case 2:
-                    this.rainSR.sprite = this.Rain_Chr[Game_FieldScrl.rainc / 8 + 4];
+                    this.rainSR.sprite = this.Rain_Chr[rainc / 8 + 4];
                     break;
             }
         }
@@ -218,11 +218,11 @@ public class Game_FieldScrl : MonoBehaviour
         {
             case 0:
                 this.lakeSR.sprite = this.Rain_Chr[7];
-                this.lakeSR.color = new UnityEngine.Color(1f, 1f, 1f, 0.5f);
+                this.lakeSR.color = new Color(1f, 1f, 1f, 0.5f);
                 break;
             case 1:
                 this.lakeSR.sprite = this.Rain_Chr[8];
-                this.lakeSR.color = new UnityEngine.Color(1f, 1f, 1f, 0.75f);
+                this.lakeSR.color = new Color(1f, 1f, 1f, 0.75f);
                 break;
         }
     }

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Game_ItemBox : MonoBehaviour
 {
-    public UnityEngine.LayerMask ckLM;
+    public LayerMask ckLM;
 
-    private UnityEngine.SpriteRenderer[] ipanelSR = new UnityEngine.SpriteRenderer[12];
+    private SpriteRenderer[] ipanelSR = new SpriteRenderer[12];
 
-    private UnityEngine.Vector2 tp;
-    private UnityEngine.Collider2D col;
+    private Vector2 tp;
+    private Collider2D col;
     private CharParent pdrinkCP;
     private CharParent sdrinkCP;
     private CharParent fallgCP;
@@ -18,52 +18,52 @@ public class Game_ItemBox : MonoBehaviour
 
     private void Awake()
     {
-        this.ipanelSR[0] = UnityEngine.GameObject.Find("IBox_PDrink").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[1] = UnityEngine.GameObject.Find("IBox_SDrink").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[2] = UnityEngine.GameObject.Find("IBox_ExitP").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[3] = UnityEngine.GameObject.Find("IBox_CChange").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[4] = UnityEngine.GameObject.Find("IBox_FallG").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[5] = UnityEngine.GameObject.Find("IBox_AtkUp").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[6] = UnityEngine.GameObject.Find("IBox_WpnP_0").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[7] = UnityEngine.GameObject.Find("IBox_WpnP_1").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[8] = UnityEngine.GameObject.Find("IBox_WpnP_2").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[9] = UnityEngine.GameObject.Find("IBox_WpnP_3").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[10] = UnityEngine.GameObject.Find("IBox_WpnP_4").GetComponent<UnityEngine.SpriteRenderer>();
-        this.ipanelSR[11] = UnityEngine.GameObject.Find("IBox_SPow").GetComponent<UnityEngine.SpriteRenderer>();
-        this.pdrinkCP = UnityEngine.GameObject.Find("CharParent_PDrinkC").GetComponent<CharParent>();
-        this.sdrinkCP = UnityEngine.GameObject.Find("CharParent_SDrinkC").GetComponent<CharParent>();
-        this.fallgCP = UnityEngine.GameObject.Find("CharParent_FallGC").GetComponent<CharParent>();
-        this.atkupCP = UnityEngine.GameObject.Find("CharParent_AtkUpC").GetComponent<CharParent>();
-        this.warallCP = UnityEngine.GameObject.Find("CharParent_Coin").GetComponent<CharParent>();
-        this.bgWJ = UnityEngine.GameObject.Find("BGParent_Main").GetComponent<Game_WarpJudge>();
-        this.soundM = UnityEngine.GameObject.Find("SoundManager").GetComponent<SoundManager>();
+        this.ipanelSR[0] = GameObject.Find("IBox_PDrink").GetComponent<SpriteRenderer>();
+        this.ipanelSR[1] = GameObject.Find("IBox_SDrink").GetComponent<SpriteRenderer>();
+        this.ipanelSR[2] = GameObject.Find("IBox_ExitP").GetComponent<SpriteRenderer>();
+        this.ipanelSR[3] = GameObject.Find("IBox_CChange").GetComponent<SpriteRenderer>();
+        this.ipanelSR[4] = GameObject.Find("IBox_FallG").GetComponent<SpriteRenderer>();
+        this.ipanelSR[5] = GameObject.Find("IBox_AtkUp").GetComponent<SpriteRenderer>();
+        this.ipanelSR[6] = GameObject.Find("IBox_WpnP_0").GetComponent<SpriteRenderer>();
+        this.ipanelSR[7] = GameObject.Find("IBox_WpnP_1").GetComponent<SpriteRenderer>();
+        this.ipanelSR[8] = GameObject.Find("IBox_WpnP_2").GetComponent<SpriteRenderer>();
+        this.ipanelSR[9] = GameObject.Find("IBox_WpnP_3").GetComponent<SpriteRenderer>();
+        this.ipanelSR[10] = GameObject.Find("IBox_WpnP_4").GetComponent<SpriteRenderer>();
+        this.ipanelSR[11] = GameObject.Find("IBox_SPow").GetComponent<SpriteRenderer>();
+        this.pdrinkCP = GameObject.Find("CharParent_PDrinkC").GetComponent<CharParent>();
+        this.sdrinkCP = GameObject.Find("CharParent_SDrinkC").GetComponent<CharParent>();
+        this.fallgCP = GameObject.Find("CharParent_FallGC").GetComponent<CharParent>();
+        this.atkupCP = GameObject.Find("CharParent_AtkUpC").GetComponent<CharParent>();
+        this.warallCP = GameObject.Find("CharParent_Coin").GetComponent<CharParent>();
+        this.bgWJ = GameObject.Find("BGParent_Main").GetComponent<Game_WarpJudge>();
+        this.soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
     }
 
     private void Update()
     {
-        if (base.gameObject.activeSelf && UnityEngine.Input.GetMouseButtonDown(0))
+        if (gameObject.activeSelf && Input.GetMouseButtonDown(0))
         {
-            this.tp = UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.mousePosition);
-            this.col = UnityEngine.Physics2D.OverlapPoint(this.tp, this.ckLM.value);
+            this.tp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            this.col = Physics2D.OverlapPoint(this.tp, this.ckLM.value);
             if (this.col != null)
             {
-                UnityEngine.GameObject gameObject = this.col.gameObject;
-                if (gameObject.tag == "Button_FileA")
+                GameObject buttonGO = this.col.gameObject;
+                if (buttonGO.tag == "Button_FileA")
                 {
                     if (Game_WarpJudge.pdrink > 0 && Game_MyCtrl.mylife < Game_WarpJudge.lifeup + 8)
                     {
                         this.soundM.sePlay(22, 0.75f);
-                        Game_MyCtrl.mylife = UnityEngine.Mathf.Min(Game_MyCtrl.mylife + 3, Game_WarpJudge.lifeup + 8);
+                        Game_MyCtrl.mylife = Mathf.Min(Game_MyCtrl.mylife + 3, Game_WarpJudge.lifeup + 8);
                         this.bgWJ.DrawGuage(0);
                         Game_WarpJudge.pdrink--;
                         this.pdrinkCP.SetText(Game_WarpJudge.pdrink.ToString(), 1f, 1f, 1f);
                         if (Game_WarpJudge.pdrink == 0)
                         {
-                            this.ipanelSR[0].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                            this.ipanelSR[0].color = new Color(0.5f, 0.5f, 0.5f, 1f);
                         }
                         else
                         {
-                            this.ipanelSR[0].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                            this.ipanelSR[0].color = new Color(1f, 1f, 1f, 1f);
                         }
                     }
                     else
@@ -71,7 +71,7 @@ public class Game_ItemBox : MonoBehaviour
                         this.soundM.sePlay(3, 0.75f);
                     }
                 }
-                else if (gameObject.tag == "Button_FileB")
+                else if (buttonGO.tag == "Button_FileB")
                 {
                     if (Game_WarpJudge.sdrink > 0 && Game_MyCtrl.mylife < Game_WarpJudge.lifeup + 8)
                     {
@@ -82,11 +82,11 @@ public class Game_ItemBox : MonoBehaviour
                         this.sdrinkCP.SetText(Game_WarpJudge.sdrink.ToString(), 1f, 1f, 1f);
                         if (Game_WarpJudge.sdrink == 0)
                         {
-                            this.ipanelSR[1].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                            this.ipanelSR[1].color = new Color(0.5f, 0.5f, 0.5f, 1f);
                         }
                         else
                         {
-                            this.ipanelSR[1].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                            this.ipanelSR[1].color = new Color(1f, 1f, 1f, 1f);
                         }
                     }
                     else
@@ -94,7 +94,7 @@ public class Game_ItemBox : MonoBehaviour
                         this.soundM.sePlay(3, 0.75f);
                     }
                 }
-                else if (gameObject.tag == "Button_FileC")
+                else if (buttonGO.tag == "Button_FileC")
                 {
                     if (Game_WarpJudge.exitp && ((Game_WarpJudge.stage != 13 && Game_WarpJudge.stage < Game_WarpJudge.cstage) || (Game_WarpJudge.stage == 13 && Game_WarpJudge.estagef == 2)))
                     {
@@ -107,7 +107,7 @@ public class Game_ItemBox : MonoBehaviour
                         this.soundM.sePlay(3, 0.75f);
                     }
                 }
-                else if (gameObject.tag == "Button_FileD")
+                else if (buttonGO.tag == "Button_FileD")
                 {
                     if (Game_WarpJudge.cchange)
                     {
@@ -156,102 +156,102 @@ public class Game_ItemBox : MonoBehaviour
     {
         if (showf)
         {
-            base.gameObject.SetActive(true);
+            gameObject.SetActive(true);
             if (Game_WarpJudge.pdrink == 0)
             {
-                this.ipanelSR[0].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[0].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[0].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[0].color = new Color(1f, 1f, 1f, 1f);
             }
             if (Game_WarpJudge.sdrink == 0)
             {
-                this.ipanelSR[1].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[1].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[1].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[1].color = new Color(1f, 1f, 1f, 1f);
             }
             if (!Game_WarpJudge.exitp)
             {
-                this.ipanelSR[2].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[2].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[2].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[2].color = new Color(1f, 1f, 1f, 1f);
             }
             if (!Game_WarpJudge.cchange)
             {
-                this.ipanelSR[3].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[3].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[3].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[3].color = new Color(1f, 1f, 1f, 1f);
             }
             if (Game_WarpJudge.fallg == 0)
             {
-                this.ipanelSR[4].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[4].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[4].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[4].color = new Color(1f, 1f, 1f, 1f);
             }
             if (Game_WarpJudge.atkup == 0)
             {
-                this.ipanelSR[5].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[5].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[5].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[5].color = new Color(1f, 1f, 1f, 1f);
             }
             if (!Game_WarpJudge.wpnp[0])
             {
-                this.ipanelSR[6].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[6].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[6].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[6].color = new Color(1f, 1f, 1f, 1f);
             }
             if (!Game_WarpJudge.wpnp[1])
             {
-                this.ipanelSR[7].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[7].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[7].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[7].color = new Color(1f, 1f, 1f, 1f);
             }
             if (!Game_WarpJudge.wpnp[2])
             {
-                this.ipanelSR[8].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[8].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[8].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[8].color = new Color(1f, 1f, 1f, 1f);
             }
             if (!Game_WarpJudge.wpnp[3])
             {
-                this.ipanelSR[9].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[9].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[9].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[9].color = new Color(1f, 1f, 1f, 1f);
             }
             if (!Game_WarpJudge.wpnp[4])
             {
-                this.ipanelSR[10].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[10].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[10].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[10].color = new Color(1f, 1f, 1f, 1f);
             }
             if (!Game_WarpJudge.spow)
             {
-                this.ipanelSR[11].color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+                this.ipanelSR[11].color = new Color(0.5f, 0.5f, 0.5f, 1f);
             }
             else
             {
-                this.ipanelSR[11].color = new UnityEngine.Color(1f, 1f, 1f, 1f);
+                this.ipanelSR[11].color = new Color(1f, 1f, 1f, 1f);
             }
             this.pdrinkCP.SetText(Game_WarpJudge.pdrink.ToString(), 1f, 1f, 1f);
             this.sdrinkCP.SetText(Game_WarpJudge.sdrink.ToString(), 1f, 1f, 1f);
@@ -261,7 +261,7 @@ public class Game_ItemBox : MonoBehaviour
         }
         else
         {
-            base.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
     }
 }

@@ -13,15 +13,15 @@ public class Game_SpHitBG
         {
             return 0;
         }
-        return Game_StageInit.fldhit[UnityEngine.Mathf.Max(ty, 0) * Game_StageInit.fldw + tx];
+        return Game_StageInit.fldhit[Mathf.Max(ty, 0) * Game_StageInit.fldw + tx];
     }
 
     //箱(左右下上)に壁がかかっているか
     private bool WallIn(float l, float r, float b, float t)
     {
-        for (int ty = UnityEngine.Mathf.FloorToInt(b / 16f); ty <= UnityEngine.Mathf.FloorToInt((t - 0.01f) / 16f); ty++)
+        for (int ty = Mathf.FloorToInt(b / 16f); ty <= Mathf.FloorToInt((t - 0.01f) / 16f); ty++)
         {
-            for (int tx = UnityEngine.Mathf.FloorToInt(l / 16f); tx <= UnityEngine.Mathf.FloorToInt((r - 0.01f) / 16f); tx++)
+            for (int tx = Mathf.FloorToInt(l / 16f); tx <= Mathf.FloorToInt((r - 0.01f) / 16f); tx++)
             {
                 if (this.HitAt(tx, ty) == 1 || (this.HitAt(tx, ty) >= 4 && this.HitAt(tx, ty) <= 6))
                 {
@@ -35,7 +35,7 @@ public class Game_SpHitBG
     //箱の左右の範囲の、ty行に指定の判定があるか(無ければ-1、あれば判定値)
     private int RowHit(float l, float r, int ty, int hit0, int hit1)
     {
-        for (int tx = UnityEngine.Mathf.FloorToInt(l / 16f); tx <= UnityEngine.Mathf.FloorToInt((r - 0.01f) / 16f); tx++)
+        for (int tx = Mathf.FloorToInt(l / 16f); tx <= Mathf.FloorToInt((r - 0.01f) / 16f); tx++)
         {
             if (hit0 <= this.HitAt(tx, ty) && this.HitAt(tx, ty) <= hit1)
             {
@@ -48,7 +48,7 @@ public class Game_SpHitBG
     //はしごの上端(上のタイルがはしごでない)ならすり抜け床として扱う
     private bool LadderTop(float l, float r, int ty)
     {
-        for (int tx = UnityEngine.Mathf.FloorToInt(l / 16f); tx <= UnityEngine.Mathf.FloorToInt((r - 0.01f) / 16f); tx++)
+        for (int tx = Mathf.FloorToInt(l / 16f); tx <= Mathf.FloorToInt((r - 0.01f) / 16f); tx++)
         {
             if (this.HitAt(tx, ty) == 3 && this.HitAt(tx, ty + 1) != 3)
             {
@@ -60,7 +60,7 @@ public class Game_SpHitBG
 
     //箱(中心x+px,y+py 大きさw,h)を(vx,vy)動かしてタイルに当て、(x,y,cvx,cvy)を返す
     //num -1は自キャラ：着地・はしご・氷・コンベア・風・落下の状態をGame_MyCtrlに書き込む
-    public UnityEngine.Vector4 SpHitBG(int num, float x, float y, int px, int py, int w, int h, float vx, float vy, float cvx, float cvy)
+    public Vector4 SpHitBG(int num, float x, float y, int px, int py, int w, int h, float vx, float vy, float cvx, float cvy)
     {
         bool myf = num == -1;
         bool landf = false;
@@ -78,16 +78,16 @@ public class Game_SpHitBG
         {
             if (vx > 0f)
             {
-                x = UnityEngine.Mathf.Floor((r - 0.01f) / 16f) * 16f - px - w / 2f;
+                x = Mathf.Floor((r - 0.01f) / 16f) * 16f - px - w / 2f;
             }
             else
             {
-                x = (UnityEngine.Mathf.Floor(l / 16f) + 1f) * 16f - px + w / 2f;
+                x = (Mathf.Floor(l / 16f) + 1f) * 16f - px + w / 2f;
             }
             cvx = this.Signal(num, true, vx > 0f, cvx);
             if (num == 72)
             {
-                return new UnityEngine.Vector4(x, y, cvx, cvy);
+                return new Vector4(x, y, cvx, cvy);
             }
         }
         l = x + px - w / 2f;
@@ -99,7 +99,7 @@ public class Game_SpHitBG
         t = y + py + h / 2f;
         if (vy < 0f)
         {
-            int ty = UnityEngine.Mathf.FloorToInt(b / 16f);
+            int ty = Mathf.FloorToInt(b / 16f);
             bool floorf = this.WallIn(l, r, b, b + 0.01f);
             //すり抜け床・はしごの上端は上から乗った時だけ床
             if (!floorf && ob >= (ty + 1) * 16f && !(myf && Game_MyCtrl.myj == 2))
@@ -115,13 +115,13 @@ public class Game_SpHitBG
         }
         else if (vy > 0f && this.WallIn(l, r, t - 0.01f, t))
         {
-            y = UnityEngine.Mathf.Floor((t - 0.01f) / 16f) * 16f - py - h / 2f;
+            y = Mathf.Floor((t - 0.01f) / 16f) * 16f - py - h / 2f;
             cvy = this.Signal(num, false, true, cvy);
         }
-        else if (vy > 0f && myf && Game_MyCtrl.myj == 2 && this.LadderTop(x - 1f, x + 1f, UnityEngine.Mathf.FloorToInt(ob / 16f)) && b >= (UnityEngine.Mathf.FloorToInt(ob / 16f) + 1) * 16f)
+        else if (vy > 0f && myf && Game_MyCtrl.myj == 2 && this.LadderTop(x - 1f, x + 1f, Mathf.FloorToInt(ob / 16f)) && b >= (Mathf.FloorToInt(ob / 16f) + 1) * 16f)
         {
             //はしごを登りきって上端に立つ
-            y = (UnityEngine.Mathf.FloorToInt(ob / 16f) + 1) * 16f - py + h / 2f;
+            y = (Mathf.FloorToInt(ob / 16f) + 1) * 16f - py + h / 2f;
             cvy = 0f;
             landf = true;
         }
@@ -142,7 +142,7 @@ public class Game_SpHitBG
         {
             cvy = this.MyState(x, y, px, py, w, h, landf, cvy);
         }
-        return new UnityEngine.Vector4(x, y, cvx, cvy);
+        return new Vector4(x, y, cvx, cvy);
     }
 
     //当たった時に返す速度：72は四方の壁で±100、73,74,81,90は四方で100(床・天井でもcvxを100にして消える)、78は横100・縦200、他は0(天井は-0.125で落下に移る、15と18は天井で0)
@@ -174,15 +174,15 @@ public class Game_SpHitBG
         float r = x + px + w / 2f;
         float b = y + py - h / 2f;
         float t = y + py + h / 2f;
-        int fty = UnityEngine.Mathf.FloorToInt((b - 1f) / 16f);
+        int fty = Mathf.FloorToInt((b - 1f) / 16f);
         int under = this.RowHit(l, r, fty, 1, 6);
         //はしご(1:体 2:頭 4:足元)
         Game_MyCtrl.mylad = 0;
-        if (this.RowHit(x - 1f, x + 1f, UnityEngine.Mathf.FloorToInt((b + 1f) / 16f), 3, 3) != -1)
+        if (this.RowHit(x - 1f, x + 1f, Mathf.FloorToInt((b + 1f) / 16f), 3, 3) != -1)
         {
             Game_MyCtrl.mylad |= 1;
         }
-        if (this.RowHit(x - 1f, x + 1f, UnityEngine.Mathf.FloorToInt((t - 1f) / 16f), 3, 3) != -1)
+        if (this.RowHit(x - 1f, x + 1f, Mathf.FloorToInt((t - 1f) / 16f), 3, 3) != -1)
         {
             Game_MyCtrl.mylad |= 2;
         }
@@ -199,7 +199,7 @@ public class Game_SpHitBG
         {
             if (Game_MyCtrl.myj == 1)
             {
-                UnityEngine.GameObject.Find("SoundManager").GetComponent<SoundManager>().sePlay(6, 0.75f);
+                GameObject.Find("SoundManager").GetComponent<SoundManager>().sePlay(6, 0.75f);
             }
             Game_MyCtrl.myj = 0;
             Game_MyCtrl.mydj = 0;
@@ -219,18 +219,18 @@ public class Game_SpHitBG
             Game_MyCtrl.myj = 1;
         }
         //風
-        if (this.RowHit(l, r, UnityEngine.Mathf.FloorToInt(y / 16f), 7, 7) != -1)
+        if (this.RowHit(l, r, Mathf.FloorToInt(y / 16f), 7, 7) != -1)
         {
             Game_MyCtrl.mysenp = 1;
         }
-        else if (this.RowHit(l, r, UnityEngine.Mathf.FloorToInt(y / 16f), 8, 8) != -1)
+        else if (this.RowHit(l, r, Mathf.FloorToInt(y / 16f), 8, 8) != -1)
         {
             Game_MyCtrl.mysenp = -1;
         }
         //フィールドの下に落ちた
         if (t < 0f && !Game_WarpJudge.missf)
         {
-            SoundManager soundM = UnityEngine.GameObject.Find("SoundManager").GetComponent<SoundManager>();
+            SoundManager soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
             if (Game_WarpJudge.fallg > 0)
             {
                 //ファールガードで大ジャンプ復帰

@@ -9,7 +9,7 @@ public class Game_WarpJudge : MonoBehaviour
     public static bool missf;
     public static int missc;
     public static bool bossf;
-    public static UnityEngine.GameObject bossob;
+    public static GameObject bossob;
     //エリア(-1:ステージ開始 -2:ステージクリア -3:隠し部屋)
     public static int area = -1;
     public static int stage;
@@ -48,30 +48,30 @@ public class Game_WarpJudge : MonoBehaviour
 
     private void Start()
     {
-        this.mainBGP = base.GetComponent<BGParent>();
-        this.fieldFS = base.GetComponent<Game_FieldScrl>();
-        this.backBGP = UnityEngine.GameObject.Find("BGParent_Back").GetComponent<BGParent>();
-        this.myMC = UnityEngine.GameObject.Find("My").GetComponent<Game_MyCtrl>();
-        this.lifeCP = UnityEngine.GameObject.Find("CharParent_Life").GetComponent<CharParent>();
-        this.powCP = UnityEngine.GameObject.Find("CharParent_Pow").GetComponent<CharParent>();
-        this.bossCP = UnityEngine.GameObject.Find("CharParent_Boss").GetComponent<CharParent>();
-        this.zankiCP = UnityEngine.GameObject.Find("CharParent_Zanki").GetComponent<CharParent>();
-        this.soundM = UnityEngine.GameObject.Find("SoundManager").GetComponent<SoundManager>();
-        if (Game_WarpJudge.area == -1)
+        this.mainBGP = GetComponent<BGParent>();
+        this.fieldFS = GetComponent<Game_FieldScrl>();
+        this.backBGP = GameObject.Find("BGParent_Back").GetComponent<BGParent>();
+        this.myMC = GameObject.Find("My").GetComponent<Game_MyCtrl>();
+        this.lifeCP = GameObject.Find("CharParent_Life").GetComponent<CharParent>();
+        this.powCP = GameObject.Find("CharParent_Pow").GetComponent<CharParent>();
+        this.bossCP = GameObject.Find("CharParent_Boss").GetComponent<CharParent>();
+        this.zankiCP = GameObject.Find("CharParent_Zanki").GetComponent<CharParent>();
+        this.soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
+        if (area == -1)
         {
-            Game_WarpJudge.area = 0;
-            Game_WarpJudge.sclbtnsf = false;
+            area = 0;
+            sclbtnsf = false;
         }
-        Game_StageInit.LoadStage(Game_WarpJudge.stage, Game_WarpJudge.area, this.mainBGP, this.backBGP);
-        Game_WarpJudge.gamef = 0;
-        Game_WarpJudge.pausef = false;
-        Game_WarpJudge.iboxf = false;
-        Game_WarpJudge.missf = false;
-        Game_WarpJudge.missc = 0;
-        Game_WarpJudge.bossf = false;
-        Game_WarpJudge.bossob = null;
+        Game_StageInit.LoadStage(stage, area, this.mainBGP, this.backBGP);
+        gamef = 0;
+        pausef = false;
+        iboxf = false;
+        missf = false;
+        missc = 0;
+        bossf = false;
+        bossob = null;
         //自キャラの初期化
-        Game_MyCtrl.mylife = Game_WarpJudge.lifeup + 8;
+        Game_MyCtrl.mylife = lifeup + 8;
         Game_MyCtrl.mypow = 0f;
         Game_MyCtrl.myatn = 0;
         Game_MyCtrl.myatt = 0;
@@ -132,47 +132,47 @@ public class Game_WarpJudge : MonoBehaviour
         Game_FieldScrl.scry = 0;
         this.fieldFS.BGScr(true);
         this.fieldFS.LakeA();
-        this.myMC.transform.position = new UnityEngine.Vector3((Game_MyCtrl.myx - Game_FieldScrl.scrx - 200) * 0.01f, (Game_MyCtrl.myy - Game_FieldScrl.scry - 120) * 0.01f, 0f);
-        this.myMC.transform.rotation = UnityEngine.Quaternion.Euler(0f, 0f, 0f);
+        this.myMC.transform.position = new Vector3((Game_MyCtrl.myx - Game_FieldScrl.scrx - 200) * 0.01f, (Game_MyCtrl.myy - Game_FieldScrl.scry - 120) * 0.01f, 0f);
+        this.myMC.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
         this.DrawGuage(0);
         this.DrawGuage(1);
         this.DrawGuage(2);
-        this.DrawZanki(Game_WarpJudge.zanki);
-        this.soundM.bgmPlay(3 + Game_WarpJudge.stage, 0.5f);
+        this.DrawZanki(zanki);
+        this.soundM.bgmPlay(3 + stage, 0.5f);
         FadeChange.isFadeIn = true;
     }
 
     private void Update()
     {
-        switch (Game_WarpJudge.gamef)
+        switch (gamef)
         {
             case 0:
                 if (!FadeChange.isFadeIn)
                 {
-                    Game_WarpJudge.gamef = 1;
+                    gamef = 1;
                 }
                 break;
             case 1:
-                if (Game_WarpJudge.missf)
+                if (missf)
                 {
                     //ミス演出が終わったら残機を減らしてやり直し
-                    if (Game_WarpJudge.missc <= 0)
+                    if (missc <= 0)
                     {
-                        Game_WarpJudge.zanki--;
-                        Game_WarpJudge.gamef = 3;
+                        zanki--;
+                        gamef = 3;
                         FadeChange.isFadeOut = true;
                     }
                 }
-                else if (!Game_WarpJudge.pausef && !Game_WarpJudge.iboxf)
+                else if (!pausef && !iboxf)
                 {
                     //出口のタイルに入ったら次のエリアへ
-                    int tx = UnityEngine.Mathf.FloorToInt(Game_MyCtrl.myx / 16f);
-                    int ty = UnityEngine.Mathf.FloorToInt(Game_MyCtrl.myy / 16f);
+                    int tx = Mathf.FloorToInt(Game_MyCtrl.myx / 16f);
+                    int ty = Mathf.FloorToInt(Game_MyCtrl.myy / 16f);
                     if (0 <= tx && tx < Game_StageInit.fldw && 0 <= ty && ty < Game_StageInit.fldh && Game_StageInit.fldhit[ty * Game_StageInit.fldw + tx] == 9)
                     {
                         this.soundM.sePlay(24, 0.75f);
-                        Game_WarpJudge.area = Game_StageInit.fldnext;
-                        Game_WarpJudge.gamef = 2;
+                        area = Game_StageInit.fldnext;
+                        gamef = 2;
                         FadeChange.isFadeOut = true;
                     }
                 }
@@ -191,62 +191,62 @@ public class Game_WarpJudge : MonoBehaviour
     //フェードアウト後に次のシーンへ
     private void Leave()
     {
-        UnityEngine.Object.DontDestroyOnLoad(UnityEngine.GameObject.Find("SoundManager"));
+        Object.DontDestroyOnLoad(GameObject.Find("SoundManager"));
         this.soundM.bgmStop();
-        if (Game_WarpJudge.gamef == 3)
+        if (gamef == 3)
         {
-            if (Game_WarpJudge.zanki <= 0)
+            if (zanki <= 0)
             {
-                Game_WarpJudge.area = -1;
-                UnityEngine.Application.LoadLevel("over");
+                area = -1;
+                Application.LoadLevel("over");
             }
             else
             {
-                UnityEngine.Application.LoadLevel("game");
+                Application.LoadLevel("game");
             }
         }
-        else if (Game_WarpJudge.gamef == 4)
+        else if (gamef == 4)
         {
-            Game_WarpJudge.area = -1;
-            UnityEngine.Application.LoadLevel("ssel");
+            area = -1;
+            Application.LoadLevel("ssel");
         }
-        else if (Game_WarpJudge.area == -2 || Game_WarpJudge.bossf)
+        else if (area == -2 || bossf)
         {
             //ステージクリア
-            if (Game_WarpJudge.stage < 13)
+            if (stage < 13)
             {
-                Game_WarpJudge.sclbtnf[Game_WarpJudge.stage] = Game_WarpJudge.sclbtnf[Game_WarpJudge.stage] || Game_WarpJudge.sclbtnsf;
-                Game_WarpJudge.cstage = UnityEngine.Mathf.Max(Game_WarpJudge.cstage, Game_WarpJudge.stage + 1);
-                if (Game_WarpJudge.stage == 12)
+                sclbtnf[stage] = sclbtnf[stage] || sclbtnsf;
+                cstage = Mathf.Max(cstage, stage + 1);
+                if (stage == 12)
                 {
-                    Game_WarpJudge.estagef = UnityEngine.Mathf.Max(Game_WarpJudge.estagef, 1);
+                    estagef = Mathf.Max(estagef, 1);
                 }
             }
             else
             {
-                Game_WarpJudge.estagef = 2;
+                estagef = 2;
             }
-            Game_WarpJudge.area = -1;
-            if (Game_WarpJudge.stage == 12)
+            area = -1;
+            if (stage == 12)
             {
-                UnityEngine.Application.LoadLevel("storyd_3");
+                Application.LoadLevel("storyd_3");
             }
             else
             {
-                UnityEngine.Application.LoadLevel("ssel");
+                Application.LoadLevel("ssel");
             }
         }
-        else if (Game_WarpJudge.area == 1 && Game_WarpJudge.stage == 12)
+        else if (area == 1 && stage == 12)
         {
-            UnityEngine.Application.LoadLevel("storyd_2");
+            Application.LoadLevel("storyd_2");
         }
-        else if (Game_WarpJudge.area == 1 && Game_WarpJudge.stage == 13)
+        else if (area == 1 && stage == 13)
         {
-            UnityEngine.Application.LoadLevel("storyd_4");
+            Application.LoadLevel("storyd_4");
         }
         else
         {
-            UnityEngine.Application.LoadLevel("game");
+            Application.LoadLevel("game");
         }
     }
 
@@ -256,20 +256,20 @@ public class Game_WarpJudge : MonoBehaviour
         switch (n)
         {
             case 0:
-                this.lifeCP.SetText("LIFE " + new string('|', UnityEngine.Mathf.Max(Game_MyCtrl.mylife, 0)) + new string('.', UnityEngine.Mathf.Max(Game_WarpJudge.lifeup + 8 - Game_MyCtrl.mylife, 0)), 1f, 1f, 1f);
+                this.lifeCP.SetText("LIFE " + new string('|', Mathf.Max(Game_MyCtrl.mylife, 0)) + new string('.', Mathf.Max(lifeup + 8 - Game_MyCtrl.mylife, 0)), 1f, 1f, 1f);
                 break;
             case 1:
-                int pow = UnityEngine.Mathf.FloorToInt(Game_MyCtrl.mypow);
+                int pow = Mathf.FloorToInt(Game_MyCtrl.mypow);
                 this.powCP.SetText("POW " + new string('|', pow) + new string('.', 10 - pow), 1f, 1f, 0.5f);
                 break;
             case 2:
-                if (!Game_WarpJudge.bossf || Game_WarpJudge.bossob == null)
+                if (!bossf || bossob == null)
                 {
                     this.bossCP.SetText("", 1f, 1f, 1f);
                     break;
                 }
-                float life = UnityEngine.Mathf.Max(Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>().GetLife(), 0f);
-                int bar = UnityEngine.Mathf.RoundToInt(UnityEngine.Mathf.Ceil(life / this.bosslmax * 20f));
+                float life = Mathf.Max(bossob.GetComponent<Game_EnemyCtrl>().GetLife(), 0f);
+                int bar = Mathf.RoundToInt(Mathf.Ceil(life / this.bosslmax * 20f));
                 this.bossCP.SetText("BOSS " + new string('|', bar) + new string('.', 20 - bar), 1f, 0.5f, 0.5f);
                 if (life <= 0f && !this.bossclf)
                 {
@@ -289,14 +289,14 @@ public class Game_WarpJudge : MonoBehaviour
     //キャラクターチェンジャー：自キャラの画像を切り替える
     public void ChangeMyChr(int chr)
     {
-        this.myMC.GetComponent<UnityEngine.SpriteRenderer>().sprite = this.myMC.Chr[chr * 27];
+        this.myMC.GetComponent<SpriteRenderer>().sprite = this.myMC.Chr[chr * 27];
     }
 
     //ボス登場
-    public void OnBoss(int index, UnityEngine.GameObject boss, float life)
+    public void OnBoss(int index, GameObject boss, float life)
     {
-        Game_WarpJudge.bossf = true;
-        Game_WarpJudge.bossob = boss;
+        bossf = true;
+        bossob = boss;
         this.bosslmax = life;
         this.bossclf = false;
         this.DrawGuage(2);
