@@ -865,7 +865,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				break;
 			case 1:
 			{
-				if (!(encvy == 0f))
+				if (encvy != 0f)
 				{
 					break;
 				}
